@@ -1,0 +1,11 @@
+/// <summary>
+/// Stored by position, so add new values at the end.
+/// </summary>
+public enum ActionType
+{
+    ActionBase,
+    Colosseum,
+    WaitEvent,
+    Audio,
+    Photography
+}

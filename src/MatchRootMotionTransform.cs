@@ -1,0 +1,84 @@
+using UnityEngine;
+
+/// <summary>
+/// Copies selected axes of the Animator's body position and rotation onto this transform each
+/// frame.
+/// </summary>
+public class MatchRootMotionTransform : MonoBehaviour {
+
+    [System.FlagsAttribute] public enum FollowProperty // your custom enumeration
+    {
+        PositionX = 1 << 0,
+        PositionY = 1 << 1,
+        PositionZ = 1 << 2,
+        RotationX = 1 << 3,
+        RotationY = 22,
+        RotationZ = 50
+    };
+
+    public Animator m_Animator;
+    [BitMask][SerializeField] public FollowProperty m_ComponentsToFollow;
+    public bool m_KeepOffset = false;
+
+    private Vector3 m_InitialOffset = Vector3.zero;
+
+    void Start()
+    {
+        if(m_KeepOffset)
+        {
+            // With m_KeepOffset, the starting world offset from the Animator object is added to
+            // each followed position axis; rotation gets no offset.
+            m_InitialOffset = transform.position - m_Animator.transform.position;
+        }
+        else
+        {
+            m_InitialOffset = Vector3.zero;
+        }
+    }
+	void Update () {
+        int c = (int)m_ComponentsToFollow;
+        Vector3 pos = Vector3.zero;
+        Vector3 rot = Vector3.zero;
+
+        // Each flag is tested and applied on its own, re-reading transform.position so that axes
+        // already written this frame are kept.
+        if ((c & (1 << 0)) == (1 << 0))
+        {
+            pos = transform.position;
+            pos.x = m_Animator.bodyPosition.x + m_InitialOffset.x;
+            transform.position = pos;           
+        }
+        if ((c & (1 << 1)) == (1 << 1))
+        {
+            pos = transform.position;
+            pos.y = m_Animator.bodyPosition.y + m_InitialOffset.y;
+            transform.position = pos;            
+        }
+        if ((c & (1 << 2)) == (1 << 2))
+        {
+            pos = transform.position;
+            pos.z = m_Animator.bodyPosition.z + m_InitialOffset.z;
+            transform.position = pos;            
+        }
+        if ((c & (1 << 3)) == (1 << 3))
+        {
+            // Rotation axes are copied as Euler angles.
+            rot = transform.eulerAngles;
+            rot.x = m_Animator.bodyRotation.eulerAngles.x;
+            transform.eulerAngles = rot;            
+        }
+        if ((c & 22) == 22)
+        {
+            rot = transform.eulerAngles;
+            rot.y = m_Animator.bodyRotation.eulerAngles.y;
+            transform.eulerAngles = rot;           
+        }
+        if ((c & 50) == 50)
+        {
+            rot = transform.eulerAngles;
+            rot.z = m_Animator.bodyRotation.eulerAngles.z;
+            transform.eulerAngles = rot;            
+        }
+
+    }
+}
