@@ -1,0 +1,50 @@
+// Stand-in for Unity's UnityEngine.Color and UnityEngine.Rect.
+using System.Globalization;
+
+namespace UnityEngine;
+
+public struct Color
+{
+    public float r, g, b, a;
+    public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+    public Color(float r, float g, float b) : this(r, g, b, 1f) { }
+
+    public static Color black => new Color(0f, 0f, 0f, 1f);
+    public static Color white => new Color(1f, 1f, 1f, 1f);
+    public static Color clear => new Color(0f, 0f, 0f, 0f);
+    public static Color red => new Color(1f, 0f, 0f, 1f);
+    public static Color green => new Color(0f, 1f, 0f, 1f);
+    public static Color blue => new Color(0f, 0f, 1f, 1f);
+    public static Color yellow => new Color(1f, 0.921568632f, 0.0156862754f, 1f);
+    public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
+
+    public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
+    public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
+    public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
+    public static Color operator *(Color x, float f) => new Color(x.r * f, x.g * f, x.b * f, x.a * f);
+    public static Color operator *(float f, Color x) => x * f;
+    public static bool operator ==(Color x, Color y)
+    {
+        var d = x - y;
+        return d.r * d.r + d.g * d.g + d.b * d.b + d.a * d.a < 9.99999944E-11f;
+    }
+    public static bool operator !=(Color x, Color y) => !(x == y);
+    public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return x + (y - x) * t; }
+
+    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+}
+
+public struct Rect
+{
+    public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+    public float x { get; set; }
+    public float y { get; set; }
+    public float width { get; set; }
+    public float height { get; set; }
+    public float xMin => x;
+    public float xMax => x + width;
+    public float yMin => y;
+    public float yMax => y + height;
+    public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
+    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
+}
