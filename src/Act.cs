@@ -200,8 +200,8 @@ public class Act
 	/// </summary>
 	public void Pause(bool pause)
 	{
-		// The argument is stored as Playing itself, so true resumes and false pauses.
-		Playing = pause;
+		// True pauses and false resumes.
+		Playing = !pause;
 	}
 
 	/// <summary>

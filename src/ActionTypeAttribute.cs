@@ -10,10 +10,10 @@ public class ActionTypeAttribute : System.Attribute
 	public Color[] m_ActionTypeColors = new Color[]
 	{
 		Color.red,						//ActionType.ActionBase
-		new Color(0.118f, 0.843f, 0.447f),	//ActionType.Photography
 		Color.yellow,					//ActionType.Colosseum
-		new Color(0.675f, 0.612f, 0.835f),	//ActionType.Animation
-		new Color(0.353f, 0.659f, 0.91f)	//ActionType.Audio
+		new Color(0.675f, 0.612f, 0.835f),	//ActionType.WaitEvent
+		new Color(0.353f, 0.659f, 0.91f),	//ActionType.Audio
+		new Color(0.118f, 0.843f, 0.447f)	//ActionType.Photography
 	};
 	
 	public readonly ActionType m_Type;

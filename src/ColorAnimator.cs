@@ -14,7 +14,7 @@ public class ColorAnimator : DataAnimator
     #endregion
 
     #region Methods
-    public Color Set(Tweener.EaseType easeType, float duration, float delay, Color start, Color end, DataAnimatorCallback callback)
+    public Color Set(Tweener.EaseType easeType, float duration, float delay, Color start, Color end, DataAnimatorCallback callback = null)
     {
         return Set(easeType, duration, delay, start, end, 0, false, callback);
     }

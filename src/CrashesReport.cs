@@ -55,7 +55,7 @@ public class CrashesReport : MonoBehaviour {
                     for (int i = 0; i < files.Length; i++)
                     {
                         Debug.Log("Deleting " + files[i] + "From IOS device");
-                        File.Delete("/private" + files[i]);
+                        File.Delete(files[i]);
                     }
                 }
             }

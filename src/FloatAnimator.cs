@@ -15,7 +15,7 @@ public class FloatAnimator : DataAnimator {
   public float EndValue { get { return m_Start + m_Delta; } }
 
   public float Set(Tweener.EaseType easeType, float duration, float delay, 
-                   float start, float end, DataAnimatorCallback callback)
+                   float start, float end, DataAnimatorCallback callback = null)
   {
     // Passes zero loops and no ping-pong.
     return Set(easeType, duration, delay, start, end, 0, false, callback);

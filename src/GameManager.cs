@@ -10,6 +10,8 @@ public class GameManager : MonoBehaviour
 {
 	private const string m_EmptyScene = "_Empty";
 	private const string m_MenuScene = "_Menu";
+	private const string m_RatingURL = "market://details?id=APP_STORE_ID_PLACEHOLDER";
+	private const string m_AskedForRatingKey = "Asked For Rating";
 	
 	public static GameManager m_This = null;
 	
@@ -347,7 +349,15 @@ public class GameManager : MonoBehaviour
 		LoadingScreen.EndSequence();
 	}
 	
+	/// <summary>
+	/// Opens the store's rating page the first time it is asked, or whenever forced.
+	/// </summary>
 	public static void AskForRating(bool force)
 	{
+		if(force || PlayerPrefs.GetInt(m_AskedForRatingKey, 0) == 0)
+		{
+			PlayerPrefs.SetInt(m_AskedForRatingKey, 1);
+			Application.OpenURL(m_RatingURL);
+		}
 	}
 }

@@ -12,8 +12,8 @@ public class MatchRootMotionTransform : MonoBehaviour {
         PositionY = 1 << 1,
         PositionZ = 1 << 2,
         RotationX = 1 << 3,
-        RotationY = 22,
-        RotationZ = 50
+        RotationY = 1 << 4,
+        RotationZ = 1 << 5
     };
 
     public Animator m_Animator;
@@ -67,13 +67,13 @@ public class MatchRootMotionTransform : MonoBehaviour {
             rot.x = m_Animator.bodyRotation.eulerAngles.x;
             transform.eulerAngles = rot;            
         }
-        if ((c & 22) == 22)
+        if ((c & (1 << 4)) == (1 << 4))
         {
             rot = transform.eulerAngles;
             rot.y = m_Animator.bodyRotation.eulerAngles.y;
             transform.eulerAngles = rot;           
         }
-        if ((c & 50) == 50)
+        if ((c & (1 << 5)) == (1 << 5))
         {
             rot = transform.eulerAngles;
             rot.z = m_Animator.bodyRotation.eulerAngles.z;

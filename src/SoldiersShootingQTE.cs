@@ -204,5 +204,6 @@ public class SoldiersShootingQTE : MonoBehaviour
         }
 
         m_ReloadVoice.PlayOneShot(clip);
+        m_LastClip = clip;
     }
 }
