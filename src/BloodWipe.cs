@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class BloodWipe : MonoBehaviour
+{
+	/// <summary>
+	/// True once the skinned mesh has been baked.
+	/// </summary>
+	public bool m_Baked;
+
+	public void BeginSkinnedMeshBake()
+	{
+		m_Baked = true;
+	}
+}

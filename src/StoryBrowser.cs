@@ -1,0 +1,78 @@
+using UnityEngine;
+
+/// <summary>
+/// The story browser: shows the stories, calling back on each story shown and when it closes.
+/// </summary>
+public class StoryBrowser : MonoBehaviour
+{
+	public static StoryBrowser m_This = null;
+
+	private StoryEntryCallback m_EntryCallback;
+	private StoryClosedCallback m_ClosedCallback;
+
+	void Awake()
+	{
+		m_This = this;
+	}
+
+	void OnDestroy()
+	{
+		m_This = null;
+	}
+
+	/// <summary>
+	/// Shows the browser. entryCallback is called with each story shown and closedCallback when
+	/// the close button closes it; either may be null.
+	/// </summary>
+	public static void Open( StoryEntryCallback entryCallback, StoryClosedCallback closedCallback )
+	{
+		if ( m_This == null )
+		{
+			return;
+		}
+
+		m_This.m_EntryCallback = entryCallback;
+		m_This.m_ClosedCallback = closedCallback;
+		m_This.gameObject.SetActive( true );
+	}
+
+	public static void ShowStory( int index )
+	{
+		if ( m_This == null )
+		{
+			return;
+		}
+
+		if ( m_This.m_EntryCallback != null )
+		{
+			bool newState;
+			m_This.m_EntryCallback( StoriesManager.GetStoryState( index, out newState ) );
+		}
+	}
+
+	/// <summary>
+	/// Hides the browser without calling the closed callback.
+	/// </summary>
+	public static void ImmediateClose()
+	{
+		if ( m_This == null )
+		{
+			return;
+		}
+
+		m_This.gameObject.SetActive( false );
+	}
+
+	/// <summary>
+	/// The close button's handler: hides the browser and calls the closed callback.
+	/// </summary>
+	public void OnCloseButtonPressed()
+	{
+		gameObject.SetActive( false );
+
+		if ( m_ClosedCallback != null )
+		{
+			m_ClosedCallback();
+		}
+	}
+}
