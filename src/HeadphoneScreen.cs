@@ -1,22 +1,6 @@
 /// <summary>
-/// The headphone screen shown at startup for two seconds.
+/// The headphone screen shown at startup.
 /// </summary>
-public static class HeadphoneScreen
+public class HeadphoneScreen : TimedScreen<HeadphoneScreen>
 {
-	private static TimedScreen m_Screen = new TimedScreen(2f);
-
-	public static void Open()
-	{
-		m_Screen.Open();
-	}
-
-	public static bool Finished()
-	{
-		return m_Screen.Finished();
-	}
-
-	public static void DestroyScreen()
-	{
-		m_Screen.Close();
-	}
 }

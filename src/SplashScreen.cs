@@ -1,22 +1,6 @@
 /// <summary>
-/// The splash screen shown at startup for two seconds.
+/// The splash screen shown after the headphone screen.
 /// </summary>
-public static class SplashScreen
+public class SplashScreen : TimedScreen<SplashScreen>
 {
-	private static TimedScreen m_Screen = new TimedScreen(2f);
-
-	public static void Open()
-	{
-		m_Screen.Open();
-	}
-
-	public static bool Finished()
-	{
-		return m_Screen.Finished();
-	}
-
-	public static void DestroyScreen()
-	{
-		m_Screen.Close();
-	}
 }

@@ -1,20 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// A screen shown for a fixed time: HeadphoneScreen and SplashScreen each hold one.
+/// A screen shown for a fixed time at startup. Each screen derives from it with its own type, so
+/// each keeps its own static state.
 /// </summary>
-public class TimedScreen
+public abstract class TimedScreen<T> where T : TimedScreen<T>
 {
-	private float m_DisplayTime;
-	private float m_OpenedAt;
-	private bool m_Open;
+	public const float m_DisplayTime = 2f;
 
-	public TimedScreen(float displayTime)
-	{
-		m_DisplayTime = displayTime;
-	}
+	private static float m_OpenedAt;
+	private static bool m_Open;
 
-	public void Open()
+	public static void Open()
 	{
 		m_OpenedAt = Time.time;
 		m_Open = true;
@@ -23,12 +20,12 @@ public class TimedScreen
 	/// <summary>
 	/// True once the screen has been open for its display time.
 	/// </summary>
-	public bool Finished()
+	public static bool Finished()
 	{
 		return m_Open && Time.time - m_OpenedAt >= m_DisplayTime;
 	}
 
-	public void Close()
+	public static void DestroyScreen()
 	{
 		m_Open = false;
 	}
