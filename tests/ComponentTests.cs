@@ -159,6 +159,8 @@ public class ComponentTests : EngineTest
 			Assert.InRange(light.intensity, i % 2 == 1 ? 0f : 7.5f, i % 2 == 1 ? 0.1f : 8f);
 			Assert.Equal(new[] { 1f, 2f, 1f, 0f }[i - 1], flare.brightness, 4);
 		}
+		Host.Frame(0.04f);
+		Assert.InRange(light.intensity, 7.5f, 8f);
 	}
 
 	[Fact]
