@@ -16,6 +16,7 @@ public static class Host
     public static List<string> Log { get; } = new List<string>();
     public static bool QuitRequested { get; set; }
     public static Vector2? ClickPosition { get; set; }
+    public static void Click(float x, float y) => ClickPosition = new Vector2(x, y);
     public static string ResourcesPath => Path.Combine(AppContext.BaseDirectory, "Resources");
 
     internal static readonly List<GameObject> objects = new List<GameObject>();
