@@ -125,6 +125,7 @@ public class SoldiersShootingQTE : MonoBehaviour
         DeactivateAllGroups();
 
         m_ActiveGroup = index;
+        m_AreSoldiersShooting = true;
         m_GunshotImpactGroups[m_ActiveGroup].ToggleEmitters(true);
         m_AudioSource.Play();
     }
