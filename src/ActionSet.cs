@@ -112,6 +112,7 @@ public class ActionSet
 		clone.Time = Time;
 		clone.m_Actions = new Action_Base[m_Actions.Length];
 		clone.m_Priority = m_Priority;
+		clone.m_Color = m_Color;
 		clone.m_Length = m_Length;
 		
 		int i;

@@ -90,10 +90,11 @@ public class TimelineTests : EngineTest
 		Assert.Equal((3, -1), (act.BubbleSort(0), act.BubbleSort(-1)));
 		Assert.Equal(new[] { 2, 1, 0, 0 }, act.m_ActionSets.Select(s => s.m_Priority));
 		act.RemoveAt(2);
+		act.m_ActionSets[0].m_Color = ActionSet.ActionSetColor.RED;
 		Act copy = act.Clone("B");
 		ActionSet set = act.m_ActionSets[0], clone = copy.m_ActionSets[0];
 		Assert.NotSame(set.m_Actions[0], clone.m_Actions[0]);
-		Assert.Equal(("B", 3, 3f, 1f, 2, -2f), (copy.m_Name, copy.m_ActionSets.Length, copy.m_ActionSets[2].Time, clone.Time, clone.m_Priority, ((Action_ChangeGravity)clone.m_Actions[0]).m_Gravity));
+		Assert.Equal(("B", 3, 3f, 1f, 2, -2f, ActionSet.ActionSetColor.RED), (copy.m_Name, copy.m_ActionSets.Length, copy.m_ActionSets[2].Time, clone.Time, clone.m_Priority, ((Action_ChangeGravity)clone.m_Actions[0]).m_Gravity, clone.m_Color));
 		set.InsertAt(0);
 		set.Add();
 		Action_Base[] was = set.m_Actions.ToArray();
