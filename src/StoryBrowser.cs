@@ -7,6 +7,11 @@ public class StoryBrowser : MonoBehaviour
 {
 	public static StoryBrowser m_This = null;
 
+	/// <summary>
+	/// The index of the story shown, -1 before any.
+	/// </summary>
+	public int m_StoryIndex = -1;
+
 	private StoryEntryCallback m_EntryCallback;
 	private StoryClosedCallback m_ClosedCallback;
 
@@ -42,6 +47,8 @@ public class StoryBrowser : MonoBehaviour
 		{
 			return;
 		}
+
+		m_This.m_StoryIndex = index;
 
 		if ( m_This.m_EntryCallback != null )
 		{
