@@ -93,7 +93,7 @@ public class PhotographyResultsOverlay : BaseUI
 
 		// Story link is cleared so the next photo starts without one.
 		m_associatedStory = String.Empty;
-		m_associatedStoryIndex = 0;
+		m_associatedStoryIndex = -1;
 
 		HUD.m_This.m_PauseButton.gameObject.SetActive( true );
 	}
