@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -39,9 +38,13 @@ public class TimelineTests : EngineTest
 		Act[] acts = { new Act("A"), new Act("B") { m_RunWhilePaused = true }, new Act("A") };
 		foreach (Act act in acts)
 			act.AddActionSet(GravitySet(5f, 0f));
+		GameObject kept = new GameObject("GameManager");
+		UnityEngine.Object.DontDestroyOnLoad(kept);
+		Add<GameManager>(null, kept);
+		GameManager.m_ForcedScene = "Arena";
+		GameManager.LoadForced();
+		Assert.True(Host.RunUntil(GameManager.InGame));
 		Add<Colosseum>(c => c.m_Acts = acts);
-		var game = Add<GameManager>();
-		typeof(GameManager).GetField("m_GameState", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(game, GameManager.GameState.Game);
 		Colosseum.PlayAct("A");
 		Colosseum.PlayAct("B");
 		Host.Frames(2, 0.25f);
