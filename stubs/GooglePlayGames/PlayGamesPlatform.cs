@@ -2,6 +2,7 @@
 // the platform as Social's active one; signing out signs Social's local user out.
 using UnityEngine;
 
+// The game imports this namespace (and uses nothing in it); the enum gives it a real type.
 namespace GooglePlayGames.BasicApi
 {
     public enum SignInStatus { Success, NotAuthenticated }
@@ -9,8 +10,6 @@ namespace GooglePlayGames.BasicApi
 
 namespace GooglePlayGames
 {
-    using GooglePlayGames.BasicApi;
-
     public class PlayGamesPlatform
     {
         static PlayGamesPlatform instance;
@@ -23,8 +22,6 @@ namespace GooglePlayGames
             Social.PlatformActive = true;
             return Instance;
         }
-
-        public SignInStatus Status => Social.localUser.authenticated ? SignInStatus.Success : SignInStatus.NotAuthenticated;
 
         public void SignOut() => Social.SignOut();
     }

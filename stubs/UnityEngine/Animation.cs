@@ -6,7 +6,6 @@ namespace UnityEngine
         public Vector3 bodyPosition { get; set; }
         public Quaternion bodyRotation { get; set; } = Quaternion.identity;
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
 
         public void Play(string stateName) { }
     }
@@ -15,9 +14,7 @@ namespace UnityEngine
     {
         string clip;
 
-        public bool isPlaying => clip != null;
         public bool Play(string animation) { clip = animation; return true; }
         public bool IsPlaying(string name) => clip != null && clip == name;
-        public void Stop() => clip = null;
     }
 }

@@ -1,23 +1,17 @@
 // Stand-in for Unity's audio: AudioSource, AudioClip and AudioListener. Nothing is heard; playing is only a state.
 namespace UnityEngine
 {
-    public class AudioClip : Object
-    {
-        public float length { get; set; }
-    }
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
         bool playing;
 
-        public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
         public bool isPlaying => playing;
 
         public void Play() => playing = true;
         public void Stop() => playing = false;
-        public void Pause() => playing = false;
         public void PlayOneShot(AudioClip clip) => Debug.Log("AudioSource.PlayOneShot: " + (clip != null ? clip.name : "null"));
     }
 

@@ -12,7 +12,6 @@ public class Camera : Behaviour
 
     public float fieldOfView { get; set; } = 60f;
     public float nearClipPlane { get; set; } = 0.3f;
-    public float farClipPlane { get; set; } = 1000f;
     public RenderTexture targetTexture { get; set; }
     public int pixelWidth => (object)targetTexture != null ? targetTexture.width : Screen.width;
     public int pixelHeight => (object)targetTexture != null ? targetTexture.height : Screen.height;
@@ -26,12 +25,5 @@ public class Camera : Behaviour
         float h = Slope * position.z, w = h * aspect;
         var local = new Vector3((position.x / pixelWidth * 2f - 1f) * w, (position.y / pixelHeight * 2f - 1f) * h, position.z);
         return transform.position + transform.rotation * local;
-    }
-
-    public Vector3 WorldToScreenPoint(Vector3 position)
-    {
-        var l = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-        float h = Slope * l.z, w = h * aspect;
-        return new Vector3((l.x / w + 1f) * 0.5f * pixelWidth, (l.y / h + 1f) * 0.5f * pixelHeight, l.z);
     }
 }

@@ -16,20 +16,16 @@ public struct Color
     public static Color green => new Color(0f, 1f, 0f, 1f);
     public static Color blue => new Color(0f, 0f, 1f, 1f);
     public static Color yellow => new Color(1f, 0.921568632f, 0.0156862754f, 1f);
-    public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
 
     public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
     public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-    public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
     public static Color operator *(Color x, float f) => new Color(x.r * f, x.g * f, x.b * f, x.a * f);
-    public static Color operator *(float f, Color x) => x * f;
     public static bool operator ==(Color x, Color y)
     {
         var d = x - y;
         return d.r * d.r + d.g * d.g + d.b * d.b + d.a * d.a < 9.99999944E-11f;
     }
     public static bool operator !=(Color x, Color y) => !(x == y);
-    public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return x + (y - x) * t; }
 
     public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 }
@@ -45,6 +41,5 @@ public struct Rect
     public float xMax => x + width;
     public float yMin => y;
     public float yMax => y + height;
-    public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
     public override string ToString() => string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
 }

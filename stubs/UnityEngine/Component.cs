@@ -14,10 +14,7 @@ public class Component : Object
     public string tag { get => go.tag; set => go.tag = value; }
     public bool CompareTag(string tag) => go.tag == tag;
     public T GetComponent<T>() => go.GetComponent<T>();
-    public Component GetComponent(System.Type type) => go.GetComponent(type);
-    public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
     public T[] GetComponents<T>() => go.GetComponents<T>();
-    public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
     public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
 }
 
@@ -58,8 +55,5 @@ public class MonoBehaviour : Behaviour
         return c;
     }
 
-    public void StopCoroutine(Coroutine routine) { if (routine != null) Host.Finish(routine); }
-    public void StopCoroutine(IEnumerator routine) { foreach (var c in Host.routines.ToArray()) if (c.root == routine) Host.Finish(c); }
     public void StopAllCoroutines() => Host.StopAll(this);
-    public static void print(object message) => Debug.Log(message);
 }

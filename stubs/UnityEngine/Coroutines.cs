@@ -1,4 +1,4 @@
-// Stand-in for Unity's yield instructions: YieldInstruction, Coroutine, AsyncOperation, CustomYieldInstruction, WaitForEndOfFrame, WaitForSeconds.
+// Stand-in for Unity's yield instructions: YieldInstruction, Coroutine, AsyncOperation, CustomYieldInstruction, WaitForEndOfFrame.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -13,7 +13,6 @@ public sealed class Coroutine : YieldInstruction
     internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
     internal object wait;
     internal int frame;
-    internal double since;
     internal bool done;
 }
 
@@ -22,7 +21,6 @@ public class AsyncOperation : YieldInstruction
     internal bool done;
     internal int readyFrame = int.MaxValue;
     public bool isDone => done || Time.frameCount >= readyFrame;
-    public float progress => isDone ? 1f : 0f;
 }
 
 // A yielded one resumes the coroutine once keepWaiting is false.
@@ -35,9 +33,3 @@ public abstract class CustomYieldInstruction : IEnumerator
 }
 
 public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-public sealed class WaitForSeconds : YieldInstruction
-{
-    internal float seconds;
-    public WaitForSeconds(float seconds) { this.seconds = seconds; }
-}

@@ -8,9 +8,7 @@ public static class Debug
 {
     public static bool isDebugBuild => Host.Flag("UNITY_DEBUG_BUILD");
     public static void Log(object message) => Write(message, Console.Out);
-    public static void LogWarning(object message) => Write(message, Console.Out);
     public static void LogError(object message) => Write(message, Console.Error);
-    public static void LogException(Exception exception) => LogError(exception);
 
     static void Write(object message, TextWriter to)
     {

@@ -15,7 +15,6 @@ namespace UnityEngine.EventSystems
 
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
         public bool IsPointerMoving() => delta.x != 0f || delta.y != 0f;
     }
 }

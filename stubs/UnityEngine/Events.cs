@@ -10,7 +10,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) => calls.Add(call);
         // An equal delegate (same target and method) removes the one added.
         public void RemoveListener(UnityAction call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (var call in calls.ToArray()) call(); }
     }
 }

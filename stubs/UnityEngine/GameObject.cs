@@ -14,7 +14,6 @@ public sealed class GameObject : Object
     public string tag { get; set; } = "Untagged";
     public int layer { get; set; }
 
-    public GameObject() : this("New Game Object") { }
     public GameObject(string name) : this(name, new Transform(), false) { }
     public GameObject(string name, params Type[] components)
         : this(name, Array.IndexOf(components ?? Type.EmptyTypes, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform(), false)
@@ -49,7 +48,7 @@ public sealed class GameObject : Object
         if (destroyed) return null;
         if (typeof(Transform).IsAssignableFrom(type)) return type == typeof(RectTransform) && !(tr is RectTransform) ? ToRect() : tr;
         foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-            foreach (var need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+            foreach (var need in new[] { r.m_Type0 })
                 if (need != null && !need.IsAbstract && !need.IsInterface && (object)GetComponent(need) == null) AddComponent(need);
         var c = (Component)Activator.CreateInstance(type, true);
         c.go = this;
@@ -75,20 +74,6 @@ public sealed class GameObject : Object
     public T GetComponent<T>() => Alive.OfType<T>().FirstOrDefault();
     public Component GetComponent(Type type) => Alive.FirstOrDefault(type.IsInstanceOfType);
     public T[] GetComponents<T>() => Alive.OfType<T>().ToArray();
-    public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-    public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-    {
-        var list = new List<T>();
-        void Walk(GameObject g)
-        {
-            if (includeInactive || g.activeInHierarchy) list.AddRange(g.Alive.OfType<T>());
-            foreach (var ch in g.tr.children) Walk(ch.go);
-        }
-        Walk(this);
-        return list.ToArray();
-    }
-
-    public bool CompareTag(string tag) => this.tag == tag;
 
     // Calls the method on every script of the object; inactive objects get no messages.
     public void SendMessage(string methodName, object value = null)
@@ -101,7 +86,6 @@ public sealed class GameObject : Object
     }
 
     public static GameObject Find(string name) => Host.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-    public static GameObject FindWithTag(string tag) => Host.objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
 
     internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> map)
     {

@@ -4,12 +4,11 @@ namespace UnityEngine
 {
     public static class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest) => RenderTexture.active = dest;
         public static void Blit(Texture source, RenderTexture dest, Material mat) => RenderTexture.active = dest;
         public static void SetRenderTarget(RenderTexture rt) => RenderTexture.active = rt;
     }
 
-    public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+    public enum FullScreenMovieControlMode { CancelOnInput, Hidden }
 
-    public enum FullScreenMovieScalingMode { None, AspectFit, AspectFill, Fill }
+    public enum FullScreenMovieScalingMode { AspectFit, Fill }
 }

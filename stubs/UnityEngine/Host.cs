@@ -214,7 +214,7 @@ public static class Host
             }
             var y = e.Current;
             if (y is IEnumerator inner && !(y is CustomYieldInstruction)) { c.stack.Push(inner); continue; }
-            c.wait = y; c.frame = Time.frameCount; c.since = Time.t;
+            c.wait = y; c.frame = Time.frameCount;
             return;
         }
     }
@@ -225,7 +225,6 @@ public static class Host
         if (endOfFrame || Time.frameCount <= c.frame) return false;
         switch (c.wait)
         {
-            case WaitForSeconds s: return Time.t + 1e-6 >= c.since + s.seconds;
             case AsyncOperation op: return op.isDone;
             case CustomYieldInstruction cy: return !cy.keepWaiting;
             case Coroutine other: return other.done;

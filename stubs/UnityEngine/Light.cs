@@ -4,7 +4,6 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public float intensity { get; set; } = 1f;
-        public Color color { get; set; } = Color.white;
     }
 
     public class LensFlare : Behaviour

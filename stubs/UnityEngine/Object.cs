@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Object: names, instance ids, fake null, Destroy, Instantiate, DontDestroyOnLoad, FindObjectOfType.
+// Stand-in for Unity's UnityEngine.Object: names, fake null, Destroy, Instantiate, DontDestroyOnLoad.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,13 +9,10 @@ namespace UnityEngine;
 
 public class Object
 {
-    static int nextId;
-    int id = ++nextId;
     string objName;
     internal bool destroyed;
 
     public virtual string name { get => objName; set => objName = value; }
-    public int GetInstanceID() => id;
     public override string ToString() => name + " (" + GetType().FullName + ")";
 
     internal static bool Dead(Object o) => (object)o == null || o.destroyed;
@@ -34,13 +31,8 @@ public class Object
         if (!Dead(g)) g.transform.root.gameObject.kept = true;
     }
 
-    public static T FindObjectOfType<T>() where T : Object => Host.Live<T>().FirstOrDefault();
-    public static T[] FindObjectsOfType<T>() where T : Object => Host.Live<T>().ToArray();
+    internal Object Copy() => (Object)MemberwiseClone();
 
-    internal Object Copy() { var o = (Object)MemberwiseClone(); o.id = ++nextId; return o; }
-
-    public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-    public static Object Instantiate(Object original) => Clone(original, null, null);
     public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, position, rotation);
 
     static Object Clone(Object original, Vector3? pos, Quaternion? rot)

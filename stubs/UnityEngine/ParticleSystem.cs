@@ -12,7 +12,6 @@ namespace UnityEngine
         public void Emit(int count) => particleCount += count;
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void Clear() => particleCount = 0;
 
         // As in Unity, a copy of the module still writes through to its particle system.
         public struct EmissionModule

@@ -24,15 +24,7 @@ namespace UnityEngine
         public static bool HasKey(string key) => Get(key) != null;
         public static int GetInt(string key, int defaultValue = 0) =>
             int.TryParse(Get(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) =>
-            float.TryParse(Get(key), NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => Get(key) ?? defaultValue;
         public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
-        public static void SetFloat(string key, float value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
-        public static void SetString(string key, string value) => Set(key, value ?? "");
-        public static void DeleteKey(string key) => Set(key, null);
-        public static void DeleteAll() => PrefsFile.Write(FilePath, new Dictionary<string, string>());
-        public static void Save() { } // every call already writes the file
     }
 
     // The key<TAB>value file shared by the preference stand-ins (tabs, newlines and '\' escaped).

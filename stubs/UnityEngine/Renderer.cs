@@ -1,4 +1,4 @@
-// Stand-in for Unity's Renderer (MeshRenderer, SkinnedMeshRenderer), Material and Shader: materials hold their
+// Stand-in for Unity's Renderer (MeshRenderer), Material and Shader: materials hold their
 // properties; nothing is drawn.
 using System.Collections.Generic;
 
@@ -12,7 +12,6 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
         public Shader shader { get; set; }
 
@@ -22,15 +21,11 @@ namespace UnityEngine
             shader = source.shader;
             name = source.name;
             floats = new Dictionary<string, float>(source.floats);
-            colors = new Dictionary<string, Color>(source.colors);
         }
 
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
-        public void SetColor(string name, Color value) => colors[name] = value;
-        public Color GetColor(string name) => colors.TryGetValue(name, out var v) ? v : (name == "_Color" ? Color.white : default);
-        public bool HasProperty(string name) => floats.ContainsKey(name) || colors.ContainsKey(name);
+        public bool HasProperty(string name) => floats.ContainsKey(name);
     }
 
     public class Renderer : Component
@@ -38,7 +33,6 @@ namespace UnityEngine
         Material shared;
         bool own;   // true once this renderer's own copy of the material exists
 
-        public bool enabled { get; set; } = true;
         public Material sharedMaterial { get => shared; set { shared = value; own = false; } }
 
         // As in Unity, reading material gives this renderer its own copy of the shared material.
@@ -54,6 +48,4 @@ namespace UnityEngine
     }
 
     public class MeshRenderer : Renderer { }
-
-    public class SkinnedMeshRenderer : Renderer { }
 }

@@ -28,8 +28,6 @@ public static class Resources
         return cache[path] = o;
     }
 
-    public static T Load<T>(string path) where T : Object => Load(path) as T;
-
     public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { readyFrame = Time.frameCount + 1 };
 
     static int BigEndian(byte[] d, int i) => d[i] << 24 | d[i + 1] << 16 | d[i + 2] << 8 | d[i + 3];
@@ -37,7 +35,6 @@ public static class Resources
 
 public class TextAsset : Object
 {
-    public TextAsset() : this("") { }
     public TextAsset(string text) { this.text = text; bytes = Encoding.UTF8.GetBytes(text); }
     internal TextAsset(byte[] data) { bytes = data; text = new StreamReader(new MemoryStream(data), Encoding.UTF8, true).ReadToEnd(); }
     public string text { get; }

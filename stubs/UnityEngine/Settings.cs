@@ -21,7 +21,7 @@ namespace UnityEngine
         static RenderSettings() { Host.OnReset += () => fog = false; }
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None }
 
     public static class Cursor
     {

@@ -10,13 +10,11 @@ namespace UnityEngine.SocialPlatforms
     public interface IUserProfile
     {
         string id { get; }
-        string userName { get; }
     }
 
     public interface ILocalUser : IUserProfile
     {
         void Authenticate(Action<bool> callback);
-        bool authenticated { get; }
     }
 }
 
@@ -28,7 +26,6 @@ namespace UnityEngine
         {
             public bool authenticated { get; set; }
             public string id => authenticated ? userId : "0";
-            public string userName => authenticated ? userId : "";
             string userId;
 
             public void Authenticate(Action<bool> callback)

@@ -3,10 +3,8 @@ namespace UnityEngine;
 
 public static class Time
 {
-    internal static double t, ut, lvl;
+    internal static double t, lvl;
     public static float time => (float)t;
-    public static float unscaledTime => (float)ut;
-    public static float realtimeSinceStartup => (float)ut;
     public static float timeSinceLevelLoad => (float)lvl;
     public static float deltaTime { get; private set; }
     public static float unscaledDeltaTime { get; private set; }
@@ -19,11 +17,11 @@ public static class Time
         frameCount++;
         unscaledDeltaTime = delta;
         deltaTime = delta * timeScale;
-        t += deltaTime; ut += delta; lvl += deltaTime;
+        t += deltaTime; lvl += deltaTime;
     }
 
     internal static void Reset()
     {
-        t = ut = lvl = 0; deltaTime = unscaledDeltaTime = 0f; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f;
+        t = lvl = 0; deltaTime = unscaledDeltaTime = 0f; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f;
     }
 }

@@ -1,10 +1,9 @@
 // Stand-in for Unity's UnityEngine.Transform and RectTransform: the hierarchy and local/world position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public class Transform : Component, IEnumerable
+public class Transform : Component
 {
     internal Vector3 lp, ls = Vector3.one;
     internal Quaternion lr = Quaternion.identity;
@@ -16,7 +15,6 @@ public class Transform : Component, IEnumerable
     public Vector3 localPosition { get => lp; set => lp = value; }
     public Quaternion localRotation { get => lr; set => lr = value; }
     public Vector3 localScale { get => ls; set => ls = value; }
-    public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 
     public Vector3 position
     {
@@ -31,7 +29,6 @@ public class Transform : Component, IEnumerable
     public Vector3 lossyScale => (object)par == null ? ls : Vector3.Scale(par.lossyScale, ls);
     public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
     public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-    public Vector3 right => rotation * Vector3.right;
     public Vector3 up => rotation * Vector3.up;
 
     public Vector3 TransformPoint(Vector3 p)
@@ -46,12 +43,8 @@ public class Transform : Component, IEnumerable
         return new Vector3(Div(p.x, ls.x), Div(p.y, ls.y), Div(p.z, ls.z));
     }
     static float Div(float a, float b) => b == 0f ? 0f : a / b;
-    public Vector3 TransformDirection(Vector3 d) => rotation * d;
-    public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
     public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-    public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
-    public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
     public void LookAt(Vector3 worldPosition, Vector3 worldUp)
     {
         var d = worldPosition - position;
@@ -80,22 +73,7 @@ public class Transform : Component, IEnumerable
         if (was != go.activeInHierarchy) Host.Propagate(go, !was);
     }
 
-    public int childCount => children.Count;
-    public Transform GetChild(int index) => children[index];
-    public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
-    public Transform Find(string n)
-    {
-        var t = this;
-        foreach (var part in n.Split('/'))
-        {
-            t = t.children.Find(c => c.go.name == part);
-            if (t == null) return null;
-        }
-        return t;
-    }
-
     // Root objects keep no sibling order here.
-    public int GetSiblingIndex() => (object)par == null ? 0 : par.children.IndexOf(this);
     public void SetSiblingIndex(int index)
     {
         if ((object)par == null) return;

@@ -4,12 +4,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine
 {
-    public class CanvasGroup : Behaviour
-    {
-        public float alpha { get; set; } = 1f;
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
-    }
+    public class CanvasGroup : Behaviour { }
 }
 
 namespace UnityEngine.UI
@@ -23,10 +18,7 @@ namespace UnityEngine.UI
 
     public class MaskableGraphic : Graphic { }
 
-    public class Image : MaskableGraphic
-    {
-        public float fillAmount { get; set; } = 1f;
-    }
+    public class Image : MaskableGraphic { }
 
     public class RawImage : MaskableGraphic
     {

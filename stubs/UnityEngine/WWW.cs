@@ -32,7 +32,6 @@ namespace UnityEngine
         public bool isDone => done;
         public float progress => done ? 1f : progressValue;
         public string error => done ? errorText : null;
-        public byte[] bytes => done ? data : new byte[0];
         public override bool keepWaiting => !done;
 
         public string text
