@@ -23,7 +23,6 @@ public static class Host
     internal static readonly List<Coroutine> routines = new List<Coroutine>();
     internal static readonly List<(Object obj, double at)> destroys = new List<(Object, double)>();
     internal static string scene = "", pendingScene;
-    internal static LoadSceneMode pendingMode;
     internal static readonly List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 
     public static void Reset()
@@ -91,13 +90,10 @@ public static class Host
         string name = pendingScene;
         var ops = pendingOps.ToArray();
         pendingScene = null; pendingOps.Clear();
-        if (pendingMode == LoadSceneMode.Single)
-        {
-            foreach (var g in objects.ToArray()) if (!g.destroyed && (object)g.tr.par == null && !g.kept) DestroyNow(g);
-            scene = name;
-            Time.lvl = 0;
-        }
-        SceneManager.Raise(new Scene(name), pendingMode);
+        foreach (var g in objects.ToArray()) if (!g.destroyed && (object)g.tr.par == null && !g.kept) DestroyNow(g);
+        scene = name;
+        Time.lvl = 0;
+        SceneManager.Raise(new Scene(name));
         foreach (var op in ops) op.done = true;
     }
 

@@ -17,24 +17,22 @@ public static class SceneManager
     public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
     public static Scene GetActiveScene() => new Scene(Host.scene);
-    public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-    public static void LoadScene(string sceneName, LoadSceneMode mode) => LoadSceneAsync(sceneName, mode);
+    public static void LoadScene(string sceneName) => LoadSceneAsync(sceneName);
 
-    public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+    public static AsyncOperation LoadSceneAsync(string sceneName)
     {
         var op = new AsyncOperation();
         Host.pendingScene = sceneName;
-        Host.pendingMode = mode;
         Host.pendingOps.Add(op);
         return op;
     }
 
     internal static void Clear() => sceneLoaded = null;
 
-    internal static void Raise(Scene scene, LoadSceneMode mode)
+    internal static void Raise(Scene scene)
     {
         if (sceneLoaded == null) return;
         foreach (UnityAction<Scene, LoadSceneMode> h in sceneLoaded.GetInvocationList())
-            try { h(scene, mode); } catch (Exception e) { Debug.LogError(e); }
+            try { h(scene, LoadSceneMode.Single); } catch (Exception e) { Debug.LogError(e); }
     }
 }
