@@ -20,6 +20,7 @@ public static class Program
 				startup.AddComponent<SaveManager>();
 				MissionManager missions = startup.AddComponent<MissionManager>();
 				missions.m_MissionFile = Resources.Load("Mission") as TextAsset;
+				missions.m_MissionVersion = 1;
 				missions.m_MissionLink = Environment.GetEnvironmentVariable("GAME_MISSION_LINK") ?? string.Empty;
 				UnityEngine.Object.DontDestroyOnLoad(startup);
 				startup.SetActive(true);

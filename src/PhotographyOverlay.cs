@@ -410,22 +410,21 @@ public class PhotographyOverlay : BaseUI
 						m_SliderIndicator.transform.position.z
 					);
 
-					// Focus follows the pointer's screen y in both slider orientations.
 					PlayerCamera.SetCameraFocusDrag( data.position.y );
 				}
 			}
 			else
 			{
-				if ( ( data.delta.x > 0 && m_SliderIndicator.transform.position.x <= m_VerticalSlider.rect.xMax ) ||
-				( data.delta.x < 0 && m_SliderIndicator.transform.position.x >= m_VerticalSlider.rect.xMin ) )
+				if ( ( data.delta.x > 0 && m_SliderIndicator.transform.position.x <= m_HorizontalSlider.rect.yMax ) ||
+				( data.delta.x < 0 && m_SliderIndicator.transform.position.x >= m_HorizontalSlider.rect.yMin ) )
 				{
 					m_SliderIndicator.transform.position = new Vector3(
-						data.position.y,
+						data.position.x,
 						m_SliderIndicator.transform.position.y,
 						m_SliderIndicator.transform.position.z
 					);
 
-					PlayerCamera.SetCameraFocusDrag( data.position.y );
+					PlayerCamera.SetCameraFocusDrag( data.position.x * Screen.height / Screen.width );
 				}
 			}
 		}

@@ -62,8 +62,7 @@ public class PhotographyResultsOverlay : BaseUI
 
 		m_This.m_PhotoResults.ChangeRender2TexturePhoto( image );
 
-		// The stories button is only shown when the ID resolves to an index; an unknown ID leaves
-		// the button as it was.
+		// The stories button is only shown when the ID resolves to an index.
 		if ( !String.IsNullOrEmpty( m_associatedStory ) )
 		{
 			int index = StoriesManager.GetStoryIndexFromID( m_associatedStory );
@@ -71,9 +70,9 @@ public class PhotographyResultsOverlay : BaseUI
 			if ( index != -1 )
 			{
 				m_associatedStoryIndex = index;
-
-				m_StoriesButton.gameObject.SetActive( true );
 			}
+
+			m_StoriesButton.gameObject.SetActive( index != -1 );
 		}
 		else
 		{

@@ -88,6 +88,7 @@ public class PhotographyResultsUI : MonoBehaviour
 			m_RawImageRect.anchoredPosition3D = new Vector3( 0, m_RawImageRect.anchoredPosition3D.y, m_RawImageRect.anchoredPosition3D.z );
 			m_RawImageRect.localScale = new Vector3( m_SinglePhotoScale, m_SinglePhotoScale, 1 );
 			isSinglePhoto = true;
+			m_IsPortrait = false;
 			return;
 		}
 
@@ -107,7 +108,7 @@ public class PhotographyResultsUI : MonoBehaviour
 			m_HistoricalPhoto.rectTransform.localScale = new Vector3( m_HistoricalScale.y, m_HistoricalScale.x, m_HistoricalPhoto.rectTransform.localScale.z );
 			m_HistoricalPhoto.rectTransform.sizeDelta = new Vector2( m_HistoricalDimension.y, m_HistoricalDimension.x );
 			m_HistoricalPhoto.rectTransform.localRotation = Quaternion.Euler( 0, 0, 90f );
-			isVertical = true;
+			m_IsPortrait = true;
 		}
 		else
 		{
@@ -115,7 +116,7 @@ public class PhotographyResultsUI : MonoBehaviour
 			m_HistoricalRect.localPosition = pos;
 			m_HistoricalPhoto.rectTransform.localScale = new Vector3( m_HistoricalScale.x, m_HistoricalScale.y, m_HistoricalPhoto.rectTransform.localScale.z );
 			m_HistoricalPhoto.rectTransform.sizeDelta = new Vector2( m_HistoricalDimension.x, m_HistoricalDimension.y );
-			isVertical = false;
+			m_IsPortrait = false;
 		}
 
 		m_HistoricalPhoto.texture = img;

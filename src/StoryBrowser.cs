@@ -15,9 +15,13 @@ public class StoryBrowser : MonoBehaviour
 	private StoryEntryCallback m_EntryCallback;
 	private StoryClosedCallback m_ClosedCallback;
 
+	/// <summary>
+	/// Registers the browser, which must be active for this to run, then hides it until Open.
+	/// </summary>
 	void Awake()
 	{
 		m_This = this;
+		gameObject.SetActive( false );
 	}
 
 	void OnDestroy()

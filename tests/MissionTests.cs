@@ -100,6 +100,10 @@ public class MissionTests : EngineTest
 		Assert.Equal(bundled, File.ReadAllText(Saved));
 		Assert.False(PreviewLabs.PlayerPrefs.SystemGetBool("k", false));
 		Assert.Equal(1, PlayerPrefs.GetInt("First Time"));
+		Host.Reset();
+		File.WriteAllText(Saved, Cat(0, Ep("Saved", "", 1, "S")));
+		Assert.Equal(0, Program.Main(new string[0]));
+		Assert.Equal("Darkroom", MM.GetDevList().Single());
 	}
 
 	[Fact]

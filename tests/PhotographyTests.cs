@@ -126,6 +126,10 @@ public class PhotographyTests : EngineTest
 		PhotographyOverlay.ActivateSlider(true);
 		PhotographyOverlay.IncrementSlider(0.1f);
 		Assert.Equal(new Vector3(10f, 0f, 0f), ind.position);
+		o.OnDragIndicator(new PointerEventData(null) { position = new Vector2(480f, -400f), delta = new Vector2(5f, 0f) });
+		Assert.Equal((480f, 2.5f), (ind.position.x, cam.m_DepthOfFieldInterpolation));
+		o.OnDragIndicator(new PointerEventData(null) { position = new Vector2(960f, 0f), delta = new Vector2(5f, 0f) });
+		Assert.Equal(480f, ind.position.x);
 		o.m_UseVerticalSlider = true;
 		PhotographyOverlay.ActivateSlider(true);
 		Assert.True(On(o.m_VerticalSlider) && !On(o.m_HorizontalSlider));
@@ -179,8 +183,12 @@ public class PhotographyTests : EngineTest
 		r.Close();
 		PhotographyResultsOverlay.SetAssociatedStoryId("S9");
 		PhotographyManager.Snapshot();
+		Assert.False(On(r.m_StoriesButton));
 		r.OnShowStoryButtonPressed();
 		Assert.True(r.m_StoriesButton.interactable);
+		r.Close();
+		PhotographyResultsOverlay.SetAssociatedStoryId("S1");
+		PhotographyManager.Snapshot();
 		r.Close();
 		PhotographyManager.Snapshot();
 		Assert.False(On(r.m_StoriesButton));
@@ -195,8 +203,11 @@ public class PhotographyTests : EngineTest
 	{
 		Build();
 		RectTransform h = ui.m_HistoricalRect, raw = ui.m_RawImageRect, ph = ui.m_HistoricalPhoto.rectTransform;
+		var anim = ui.GetComponent<Animation>();
 		ui.ChangeHistoricalPhoto("Tall");
 		Assert.Equal((new Vector2(300, 400), new Vector3(.5f, 1, 1), 100f), (ph.sizeDelta, ph.localScale, h.localPosition.y));
+		ui.PlayShowHistorical();
+		Assert.True(anim.IsPlaying("ShowHistoricalPortrait") && Sounds("Historical") == 1);
 		ui.ChangeHistoricalPhoto("Wide");
 		Assert.Equal((new Vector2(400, 300), new Vector3(1, .5f, 1), 45f, -331f, 4), (ph.sizeDelta, ph.localScale, h.localPosition.y, raw.anchoredPosition.x, ui.m_HistoricalPhoto.texture.width));
 		ui.RewindResult();
@@ -204,21 +215,19 @@ public class PhotographyTests : EngineTest
 		Host.Frames(3);
 		Assert.InRange(h.localScale.x, .7f, .99f);
 		Host.Frames(9);
-		Assert.Equal((1f, .68f, 1), (h.localScale.x, raw.localScale.x, Sounds("Historical")));
+		Assert.Equal((1f, .68f, 2), (h.localScale.x, raw.localScale.x, Sounds("Historical")));
 		ui.SwapImages();
 		Host.Frames(12);
 		Assert.Equal((.68f, 1f, 1), (h.localScale.x, raw.localScale.x, Sounds("Yours")));
-		var anim = ui.GetComponent<Animation>();
-		ui.m_IsPortrait = true;
-		ui.PlayShowHistorical();
-		Assert.True(anim.IsPlaying("ShowHistoricalPortrait") && Sounds("Historical") == 2);
-		ui.m_IsPortrait = false;
 		ui.PlayShowR2T();
 		Assert.True(anim.IsPlaying("ShowR2T") && Sounds("Yours") == 2);
+		ui.ChangeHistoricalPhoto("Tall");
 		ui.ChangeHistoricalPhoto("Missing");
 		ui.SwapImages();
 		Host.Frames(12);
 		Assert.Equal((false, 0f, 1.3f, 4), (On(h), raw.anchoredPosition.x, raw.localScale.x, Sounds("Historical") + Sounds("Yours")));
+		ui.PlayShowHistorical();
+		Assert.True(anim.IsPlaying("ShowHistorical") && Sounds("Yours") == 3);
 	}
 
 	[Fact]
@@ -251,6 +260,7 @@ public class PhotographyTests : EngineTest
 		GameManager.LoadForced();
 		Assert.True(Host.RunUntil(GameManager.InGame));
 		Build();
+		Assert.False(On(StoryBrowser.m_This));
 		var fade = ScreenFader.m_This.m_FadeImage;
 		PhotographyResultsOverlay.SetAssociatedStoryId("S1");
 		PhotographyManager.Snapshot();
