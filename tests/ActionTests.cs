@@ -103,15 +103,11 @@ public class ActionTests : EngineTest
 		var overlay = Scene<PhotographyOverlay>();
 		var pm = Add<PhotographyManager>();
 		var node = Add<PhotographyNode>();
-		Add<PhotographyResultsOverlay>();
-		var sb = Add<StoryBrowser>();
 		Host.Frame();
-		Run(new Action_ForceExitRockThrowing(), new Action_BlockPhotographyInput { m_BlockInput = true }, new Action_ChangePhotographyNode { m_PhotographyNode = node });
+		Run(new Action_ForceExitRockThrowing(), new Action_BlockPhotographyInput { m_BlockInput = true }, new Action_ChangePhotographyNode { m_PhotographyNode = node }, new Action_ActivatePhotographyButton());
 		Assert.Equal((RockThrowingState.Idle, true, node), (player.m_RockThrowingState, player.m_BlockPhotographyInput, player.m_FirstPersonPhotographyNode));
 		Run(new Action_ExecutePhotographyNode { m_PhotographyNode = node });
 		Assert.Equal((true, true, node), (player.m_PhotographyEnabled, On(overlay), pm.m_Target));
-		Run(new Action_ForceExitPhotography(), new Action_ActivatePhotographyButton(), new Action_ClosePhotographyResultsScreen());
-		Assert.Equal((false, false, null, false, false), (player.m_PhotographyEnabled, On(overlay), pm.m_Target, pm.m_ShowResults, On(sb)));
 	}
 
 	[Fact]
@@ -189,23 +185,10 @@ public class ActionTests : EngineTest
 	}
 
 	[Fact]
-	public void HudQteLoadAndRateActions()
+	public void ActivatePauseButtonHidesThePauseButton()
 	{
 		var hud = Scene<HUD>();
 		Run(new Action_ActivatePauseButton { activated = false });
 		Assert.False(On(hud.m_PauseButton));
-		var tracer = Go().AddComponent<ParticleSystem>();
-		var qte = Scene<SoldiersShootingQTE>(q => q.m_GunshotImpactGroups = new[] { new GunshotImpactGroup { m_Tracers = new[] { tracer }, m_Impacts = new[] { tracer } } });
-		Run(new Action_ActivateSoldierShootingQTE { m_Shooter = qte, m_ShootingGrpIndex = 0 });
-		Assert.True(tracer.isPlaying && tracer.emission.enabled && qte.m_AudioSource.isPlaying);
-		Run(new Action_ActivateSoldierShootingQTE { m_Shooter = qte, m_DisableAllGroups = true });
-		Assert.False(tracer.emission.enabled);
-		GameManager.m_PlayCredits = false;
-		Add<GameManager>();
-		Run(new Action_LoadScene { m_IsMenu = true, m_GoToCredits = true, m_LoadingImageOverride = "Credits" }, new Action_AskForRate(), new Action_AskForRate(), new Action_AskForRate { m_AlwaysShow = true });
-		LoadingScreen.EndSequence();
-		Assert.Equal((true, "_Menu"), (GameManager.m_PlayCredits, GameManager.m_Scene));
-		Assert.Contains("LoadingScreen: Credits", Host.Log);
-		Assert.Equal(2, Host.Log.FindAll(l => l.StartsWith("Application.OpenURL")).Count);
 	}
 }

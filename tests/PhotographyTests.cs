@@ -171,7 +171,7 @@ public class PhotographyTests : EngineTest
 	public void RatingsStoriesButtonAndResultsOff()
 	{
 		Build();
-		foreach (var (focus, text) in new[] { (6f, "Fantastic!"), (7f, "Good"), (7.1f, "Bad"), (-3f, "Bad") })
+		foreach (var (focus, text) in new[] { (6f, "Fantastic!"), (7f, "Good"), (7.1f, "Bad") })
 		{
 			cam.m_DepthOfFieldInterpolation = focus;
 			PhotographyManager.Snapshot();

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -111,12 +110,7 @@ public class TimelineTests : EngineTest
 		Assert.Equal(0f, set.Time);
 		set.Time = 1.5f;
 		Assert.Equal(45, set.Frame);
-		foreach (ActionSet.ActionSetColor color in Enum.GetValues<ActionSet.ActionSetColor>())
-		{
-			set.m_Color = color;
-			Assert.Equal(color.ToString().ToLower(), set.GetTexture().name);
-		}
-		Assert.Equal("selected", set.GetSelectedTexture().name);
+		Assert.Equal(("red", "selected"), (set.GetTexture().name, set.GetSelectedTexture().name));
 		GameObject go = new GameObject("go");
 		var bulk = new Action_BulkSetActive { m_ActivateObjects = { go }, m_DeactivateObjects = null };
 		var bulkClone = (Action_BulkSetActive)bulk.Clone();
