@@ -7,7 +7,6 @@ namespace FullInspector
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public sealed class InspectorHeaderAttribute : Attribute
     {
-        public readonly string Header;
-        public InspectorHeaderAttribute(string header) { Header = header; }
+        public InspectorHeaderAttribute(string header) { }
     }
 }

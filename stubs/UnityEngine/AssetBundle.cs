@@ -15,18 +15,18 @@ namespace UnityEngine
             data = bytes ?? new byte[0];
         }
 
-        public bool isUnloaded { get; private set; } // stand-in only
+        bool unloaded;
 
         public Object[] LoadAllAssets()
         {
-            if (isUnloaded) return new Object[0];
+            if (unloaded) return new Object[0];
             if (assets == null) assets = new Object[] { new TextAsset(data) { name = name } };
             return (Object[])assets.Clone();
         }
 
         public void Unload(bool unloadAllLoadedObjects)
         {
-            isUnloaded = true;
+            unloaded = true;
             if (unloadAllLoadedObjects && assets != null)
                 foreach (Object asset in assets) DestroyImmediate(asset);
             assets = null;

@@ -5,8 +5,6 @@ namespace UnityEngine;
 
 public class Camera : Behaviour
 {
-    float? fixedAspect;
-
     public static Camera main => allCameras.FirstOrDefault(c => c.CompareTag("MainCamera"));
     public static Camera[] allCameras => Host.Live<Camera>().Where(c => c.isActiveAndEnabled).ToArray();
 
@@ -15,14 +13,13 @@ public class Camera : Behaviour
     public RenderTexture targetTexture { get; set; }
     public int pixelWidth => (object)targetTexture != null ? targetTexture.width : Screen.width;
     public int pixelHeight => (object)targetTexture != null ? targetTexture.height : Screen.height;
-    public float aspect { get => fixedAspect ?? (float)pixelWidth / pixelHeight; set => fixedAspect = value; }
 
     // Half the view's height at distance 1.
     float Slope => Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 
     public Vector3 ScreenToWorldPoint(Vector3 position)
     {
-        float h = Slope * position.z, w = h * aspect;
+        float h = Slope * position.z, w = h * pixelWidth / pixelHeight;
         var local = new Vector3((position.x / pixelWidth * 2f - 1f) * w, (position.y / pixelHeight * 2f - 1f) * h, position.z);
         return transform.position + transform.rotation * local;
     }

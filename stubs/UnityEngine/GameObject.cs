@@ -12,7 +12,6 @@ public sealed class GameObject : Object
     internal bool self = true, isAsset, kept;
 
     public string tag { get; set; } = "Untagged";
-    public int layer { get; set; }
 
     public GameObject(string name) : this(name, new Transform(), false) { }
     public GameObject(string name, params Type[] components)
@@ -93,7 +92,7 @@ public sealed class GameObject : Object
         t.children = new List<Transform>();
         t.par = parent;
         parent?.children.Add(t);
-        var g = new GameObject(name, t, false) { self = self, tag = tag, layer = layer };
+        var g = new GameObject(name, t, false) { self = self, tag = tag };
         map[this] = g; map[tr] = t;
         foreach (var c in comps)
             if (!(c is Transform) && !c.destroyed)

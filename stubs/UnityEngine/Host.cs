@@ -15,9 +15,9 @@ public static class Host
     public static event Action OnReset;
     public static List<string> Log { get; } = new List<string>();
     public static bool QuitRequested { get; set; }
-    public static Vector2? ClickPosition { get; set; }
+    internal static Vector2? ClickPosition { get; private set; }
     public static void Click(float x, float y) => ClickPosition = new Vector2(x, y);
-    public static string ResourcesPath => Path.Combine(AppContext.BaseDirectory, "Resources");
+    internal static string ResourcesPath => Path.Combine(AppContext.BaseDirectory, "Resources");
 
     internal static readonly List<GameObject> objects = new List<GameObject>();
     internal static readonly List<Coroutine> routines = new List<Coroutine>();

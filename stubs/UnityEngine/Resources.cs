@@ -9,13 +9,13 @@ public static class Resources
 {
     internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
-    // .txt/.xml/.bytes/.json/.csv give a TextAsset, .png a Texture2D, .prefab a blank GameObject asset.
+    // .txt/.xml give a TextAsset, .png a Texture2D, .prefab a blank GameObject asset.
     public static Object Load(string path)
     {
         if (cache.TryGetValue(path, out var o) && o) return o;
         string b = Path.Combine(Host.ResourcesPath, path), n = Path.GetFileName(path);
         o = null;
-        foreach (var ext in new[] { ".txt", ".xml", ".bytes", ".json", ".csv" })
+        foreach (var ext in new[] { ".txt", ".xml" })
             if (File.Exists(b + ext)) { o = new TextAsset(File.ReadAllBytes(b + ext)); break; }
         if (o == null && File.Exists(b + ".png"))
         {
@@ -35,10 +35,9 @@ public static class Resources
 
 public class TextAsset : Object
 {
-    public TextAsset(string text) { this.text = text; bytes = Encoding.UTF8.GetBytes(text); }
-    internal TextAsset(byte[] data) { bytes = data; text = new StreamReader(new MemoryStream(data), Encoding.UTF8, true).ReadToEnd(); }
+    public TextAsset(string text) { this.text = text; }
+    internal TextAsset(byte[] data) { text = new StreamReader(new MemoryStream(data), Encoding.UTF8, true).ReadToEnd(); }
     public string text { get; }
-    public byte[] bytes { get; }
     public override string ToString() => text;
 }
 
@@ -58,6 +57,5 @@ public class Texture2D : Texture
 public class RenderTexture : Texture
 {
     public static RenderTexture active { get; set; }
-    public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
-    public int depth { get; set; }
+    public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 }

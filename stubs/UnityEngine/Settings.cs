@@ -26,7 +26,6 @@ namespace UnityEngine
     public static class Cursor
     {
         public static CursorLockMode lockState { get; set; }
-        public static bool visible { get; set; } = true;
-        static Cursor() { Host.OnReset += () => { lockState = CursorLockMode.None; visible = true; }; }
+        static Cursor() { Host.OnReset += () => lockState = CursorLockMode.None; }
     }
 }

@@ -8,7 +8,6 @@ public static class Time
     public static float timeSinceLevelLoad => (float)lvl;
     public static float deltaTime { get; private set; }
     public static float unscaledDeltaTime { get; private set; }
-    public static float fixedDeltaTime { get; set; } = 0.02f;
     public static float timeScale { get; set; } = 1f;
     public static int frameCount { get; private set; }
 
@@ -22,6 +21,6 @@ public static class Time
 
     internal static void Reset()
     {
-        t = lvl = 0; deltaTime = unscaledDeltaTime = 0f; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f;
+        t = lvl = 0; deltaTime = unscaledDeltaTime = 0f; frameCount = 0; timeScale = 1f;
     }
 }

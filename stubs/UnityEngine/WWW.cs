@@ -28,7 +28,7 @@ namespace UnityEngine
         string errorText, textValue;
         AssetBundle bundle;
 
-        public string url { get; private set; }
+        readonly string url;
         public bool isDone => done;
         public float progress => done ? 1f : progressValue;
         public string error => done ? errorText : null;
