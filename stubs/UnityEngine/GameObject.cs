@@ -85,23 +85,4 @@ public sealed class GameObject : Object
     }
 
     public static GameObject Find(string name) => Host.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-
-    internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> map)
-    {
-        var t = (Transform)tr.Copy();
-        t.children = new List<Transform>();
-        t.par = parent;
-        parent?.children.Add(t);
-        var g = new GameObject(name, t, false) { self = self, tag = tag };
-        map[this] = g; map[tr] = t;
-        foreach (var c in comps)
-            if (!(c is Transform) && !c.destroyed)
-            {
-                var k = (Component)c.Copy();
-                k.go = g; k.awoken = k.started = false;
-                g.comps.Add(k); map[c] = k;
-            }
-        foreach (var ch in tr.children.ToArray()) ch.go.CloneTree(t, map);
-        return g;
-    }
 }
