@@ -1,4 +1,5 @@
 // Stand-in for Unity's UnityEngine.Color and UnityEngine.Rect.
+using System;
 using System.Globalization;
 
 namespace UnityEngine;
@@ -15,16 +16,14 @@ public struct Color
     public static Color red => new Color(1f, 0f, 0f, 1f);
     public static Color green => new Color(0f, 1f, 0f, 1f);
     public static Color blue => new Color(0f, 0f, 1f, 1f);
-    public static Color yellow => new Color(1f, 0.921568632f, 0.0156862754f, 1f);
+    public static Color yellow => new Color(1f, 0.92f, 0.016f, 1f);
 
     public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
     public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
     public static Color operator *(Color x, float f) => new Color(x.r * f, x.g * f, x.b * f, x.a * f);
-    public static bool operator ==(Color x, Color y)
-    {
-        var d = x - y;
-        return d.r * d.r + d.g * d.g + d.b * d.b + d.a * d.a < 9.99999944E-11f;
-    }
+    // Equal when every channel is within a small tolerance.
+    public static bool operator ==(Color x, Color y) =>
+        Math.Abs(x.r - y.r) < 1e-5f && Math.Abs(x.g - y.g) < 1e-5f && Math.Abs(x.b - y.b) < 1e-5f && Math.Abs(x.a - y.a) < 1e-5f;
     public static bool operator !=(Color x, Color y) => !(x == y);
 
     public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);

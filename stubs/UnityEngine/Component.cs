@@ -45,7 +45,7 @@ public class MonoBehaviour : Behaviour
         if (routine == null) return null;
         if (destroyed || !go.activeInHierarchy)
         {
-            Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+            Debug.LogError("StartCoroutine: " + name + " is inactive");
             return null;
         }
         var c = new Coroutine { owner = this, root = routine };

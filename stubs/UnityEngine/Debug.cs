@@ -12,7 +12,7 @@ public static class Debug
 
     static void Write(object message, TextWriter to)
     {
-        string s = message?.ToString() ?? "Null";
+        string s = message?.ToString() ?? "(null)";
         to.WriteLine(s);
         lock (Host.Log) Host.Log.Add(s);
     }

@@ -47,8 +47,7 @@ public sealed class GameObject : Object
         if (destroyed) return null;
         if (typeof(Transform).IsAssignableFrom(type)) return type == typeof(RectTransform) && !(tr is RectTransform) ? ToRect() : tr;
         foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-            foreach (var need in new[] { r.m_Type0 })
-                if (need != null && !need.IsAbstract && !need.IsInterface && (object)GetComponent(need) == null) AddComponent(need);
+            if (r.Required != null && !r.Required.IsAbstract && !r.Required.IsInterface && (object)GetComponent(r.Required) == null) AddComponent(r.Required);
         var c = (Component)Activator.CreateInstance(type, true);
         c.go = this;
         comps.Add(c);
@@ -81,7 +80,7 @@ public sealed class GameObject : Object
         if (activeInHierarchy)
             foreach (var c in comps.ToArray())
                 if (!c.destroyed && Host.Has(c, methodName, value == null ? 0 : 1)) { got = true; Host.Send(c, methodName, value); }
-        if (!got) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        if (!got) Debug.LogError("SendMessage: nothing on " + name + " takes " + methodName);
     }
 
     public static GameObject Find(string name) => Host.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);

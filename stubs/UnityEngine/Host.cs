@@ -166,7 +166,7 @@ public static class Host
             if (g.activeInHierarchy) Propagate(g, false);
             Kill(g);
         }
-        else if (o is Transform) Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
+        else if (o is Transform) Debug.LogError("Destroy: a Transform goes only with its object (" + o.name + ")");
         else if (o is Component c)
         {
             if (c is MonoBehaviour m) { if (m.isActiveAndEnabled && m.awoken) Send(m, "OnDisable"); StopAll(m); }

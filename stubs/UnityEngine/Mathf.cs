@@ -5,9 +5,9 @@ namespace UnityEngine;
 
 public static class Mathf
 {
-    public const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Epsilon = float.Epsilon;
+    public const float PI = (float)Math.PI, Deg2Rad = PI / 180f;
 
-    public static bool Approximately(float a, float b) => Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
+    public static bool Approximately(float a, float b) => Math.Abs(a - b) < 1e-5f;
     public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
     public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
@@ -17,10 +17,15 @@ public static class Mathf
     public static float Sign(float f) => f >= 0f ? 1f : -1f;
     public static float Sin(float f) => (float)Math.Sin(f);
     public static float Tan(float f) => (float)Math.Tan(f);
-    public static float Floor(float f) => (float)Math.Floor(f);
     public static int RoundToInt(float f) => (int)Math.Round(f);
-    public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
-    public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
+
+    // Climbs from 0 to length and comes back down, again and again.
+    public static float PingPong(float t, float length)
+    {
+        float m = t % (2f * length);
+        if (m < 0f) m += 2f * length;
+        return m > length ? 2f * length - m : m;
+    }
 }
 
 public static class Random
