@@ -1,12 +1,6 @@
-// Stand-in for the Full Inspector plug-in: the game only imports its namespace; this attribute
-// (a header shown above a field in the inspector) gives the namespace a real type.
-using System;
-
+// Stand-in for the Full Inspector plug-in: the game only imports its namespace and uses nothing in
+// it; this empty type of our own makes the namespace exist.
 namespace FullInspector
 {
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public sealed class InspectorHeaderAttribute : Attribute
-    {
-        public InspectorHeaderAttribute(string header) { }
-    }
+    static class NamespacePlaceholder { }
 }

@@ -2,10 +2,10 @@
 // the platform as Social's active one; signing out signs Social's local user out.
 using UnityEngine;
 
-// The game imports this namespace (and uses nothing in it); the enum gives it a real type.
+// The game imports this namespace and uses nothing in it; this empty type of our own makes it exist.
 namespace GooglePlayGames.BasicApi
 {
-    public enum SignInStatus { Success, NotAuthenticated }
+    static class NamespacePlaceholder { }
 }
 
 namespace GooglePlayGames

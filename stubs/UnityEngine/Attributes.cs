@@ -1,4 +1,4 @@
-// Stand-in for Unity's attributes that the object model reads: SerializeField, RequireComponent, HideInInspector, ExecuteInEditMode, PropertyAttribute, FormerlySerializedAs.
+// Stand-in for Unity's attributes that the object model reads: SerializeField, RequireComponent, HideInInspector, ExecuteInEditMode, PropertyAttribute; and the UnityEngine.Serialization namespace.
 using System;
 
 namespace UnityEngine
@@ -24,11 +24,8 @@ namespace UnityEngine
     public class PropertyAttribute : Attribute { }
 }
 
+// The game imports this namespace and uses nothing in it; this empty type of our own makes it exist.
 namespace UnityEngine.Serialization
 {
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class FormerlySerializedAsAttribute : Attribute
-    {
-        public FormerlySerializedAsAttribute(string oldName) { }
-    }
+    static class NamespacePlaceholder { }
 }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Color and UnityEngine.Rect.
 using System;
-using System.Globalization;
 
 namespace UnityEngine;
 
@@ -25,8 +24,6 @@ public struct Color
     public static bool operator ==(Color x, Color y) =>
         Math.Abs(x.r - y.r) < 1e-5f && Math.Abs(x.g - y.g) < 1e-5f && Math.Abs(x.b - y.b) < 1e-5f && Math.Abs(x.a - y.a) < 1e-5f;
     public static bool operator !=(Color x, Color y) => !(x == y);
-
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 }
 
 public struct Rect
@@ -40,5 +37,4 @@ public struct Rect
     public float xMax => x + width;
     public float yMin => y;
     public float yMax => y + height;
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
 }

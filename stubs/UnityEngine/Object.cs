@@ -9,7 +9,6 @@ public class Object
     internal bool destroyed;
 
     public virtual string name { get => objName; set => objName = value; }
-    public override string ToString() => name + " (" + GetType().FullName + ")";
 
     internal static bool Dead(Object o) => (object)o == null || o.destroyed;
     public static bool operator ==(Object x, Object y) => Dead(x) || Dead(y) ? Dead(x) && Dead(y) : ReferenceEquals(x, y);

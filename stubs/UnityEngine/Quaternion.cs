@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Quaternion: left-handed rotations in degrees, Euler order Z, X, Y.
 using System;
-using System.Globalization;
 
 namespace UnityEngine;
 
@@ -114,6 +113,4 @@ public struct Quaternion
         s = (float)Math.Sqrt(1f + m22 - m00 - m11) * 2f;
         return new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
     }
-
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 }

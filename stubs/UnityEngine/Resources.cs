@@ -38,7 +38,6 @@ public class TextAsset : Object
     public TextAsset(string text) { this.text = text; }
     internal TextAsset(byte[] data) { text = new StreamReader(new MemoryStream(data), Encoding.UTF8, true).ReadToEnd(); }
     public string text { get; }
-    public override string ToString() => text;
 }
 
 public class Texture : Object

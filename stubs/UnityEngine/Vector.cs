@@ -10,8 +10,6 @@ public struct Vector2
     public Vector2(float x, float y) { this.x = x; this.y = y; }
 
     public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 }
 
 public struct Vector3
@@ -42,5 +40,6 @@ public struct Vector3
     public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f; // equal within a small distance
     public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
+    // The game logs positions: the three coordinates in full, e.g. (1.5, 0, -2).
+    public override string ToString() => string.Create(CultureInfo.InvariantCulture, $"({x}, {y}, {z})");
 }
