@@ -1,4 +1,4 @@
-// Stand-in for Unity's attributes that the object model reads: SerializeField, RequireComponent, HideInInspector, ExecuteInEditMode, PropertyAttribute, FormerlySerializedAs.
+// Stand-in for Unity's attributes that the object model reads: SerializeField, RequireComponent, HideInInspector, ExecuteInEditMode, PropertyAttribute; and the UnityEngine.Serialization namespace.
 using System;
 
 namespace UnityEngine
@@ -16,20 +16,16 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0;
-        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        internal readonly Type Required;
+        public RequireComponent(Type requiredComponent) { Required = requiredComponent; }
     }
 
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
     public class PropertyAttribute : Attribute { }
 }
 
+// The game imports this namespace and uses nothing in it; this empty type of our own makes it exist.
 namespace UnityEngine.Serialization
 {
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class FormerlySerializedAsAttribute : Attribute
-    {
-        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
-        public string oldName { get; }
-    }
+    static class NamespacePlaceholder { }
 }

@@ -12,7 +12,6 @@ public sealed class GameObject : Object
     internal bool self = true, isAsset, kept;
 
     public string tag { get; set; } = "Untagged";
-    public int layer { get; set; }
 
     public GameObject(string name) : this(name, new Transform(), false) { }
     public GameObject(string name, params Type[] components)
@@ -48,8 +47,7 @@ public sealed class GameObject : Object
         if (destroyed) return null;
         if (typeof(Transform).IsAssignableFrom(type)) return type == typeof(RectTransform) && !(tr is RectTransform) ? ToRect() : tr;
         foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-            foreach (var need in new[] { r.m_Type0 })
-                if (need != null && !need.IsAbstract && !need.IsInterface && (object)GetComponent(need) == null) AddComponent(need);
+            if (r.Required != null && !r.Required.IsAbstract && !r.Required.IsInterface && (object)GetComponent(r.Required) == null) AddComponent(r.Required);
         var c = (Component)Activator.CreateInstance(type, true);
         c.go = this;
         comps.Add(c);
@@ -82,27 +80,8 @@ public sealed class GameObject : Object
         if (activeInHierarchy)
             foreach (var c in comps.ToArray())
                 if (!c.destroyed && Host.Has(c, methodName, value == null ? 0 : 1)) { got = true; Host.Send(c, methodName, value); }
-        if (!got) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        if (!got) Debug.LogError("SendMessage: nothing on " + name + " takes " + methodName);
     }
 
     public static GameObject Find(string name) => Host.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-
-    internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> map)
-    {
-        var t = (Transform)tr.Copy();
-        t.children = new List<Transform>();
-        t.par = parent;
-        parent?.children.Add(t);
-        var g = new GameObject(name, t, false) { self = self, tag = tag, layer = layer };
-        map[this] = g; map[tr] = t;
-        foreach (var c in comps)
-            if (!(c is Transform) && !c.destroyed)
-            {
-                var k = (Component)c.Copy();
-                k.go = g; k.awoken = k.started = false;
-                g.comps.Add(k); map[c] = k;
-            }
-        foreach (var ch in tr.children.ToArray()) ch.go.CloneTree(t, map);
-        return g;
-    }
 }

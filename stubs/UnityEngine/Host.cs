@@ -15,9 +15,9 @@ public static class Host
     public static event Action OnReset;
     public static List<string> Log { get; } = new List<string>();
     public static bool QuitRequested { get; set; }
-    public static Vector2? ClickPosition { get; set; }
+    internal static Vector2? ClickPosition { get; private set; }
     public static void Click(float x, float y) => ClickPosition = new Vector2(x, y);
-    public static string ResourcesPath => Path.Combine(AppContext.BaseDirectory, "Resources");
+    internal static string ResourcesPath => Path.Combine(AppContext.BaseDirectory, "Resources");
 
     internal static readonly List<GameObject> objects = new List<GameObject>();
     internal static readonly List<Coroutine> routines = new List<Coroutine>();
@@ -166,7 +166,7 @@ public static class Host
             if (g.activeInHierarchy) Propagate(g, false);
             Kill(g);
         }
-        else if (o is Transform) Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
+        else if (o is Transform) Debug.LogError("Destroy: a Transform goes only with its object (" + o.name + ")");
         else if (o is Component c)
         {
             if (c is MonoBehaviour m) { if (m.isActiveAndEnabled && m.awoken) Send(m, "OnDisable"); StopAll(m); }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Quaternion: left-handed rotations in degrees, Euler order Z, X, Y.
 using System;
-using System.Globalization;
 
 namespace UnityEngine;
 
@@ -24,7 +23,8 @@ public struct Quaternion
         return v + q.w * t + Vector3.Cross(u, t);
     }
 
-    public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
+    // The same rotation within a tiny angle (q and -q turn alike).
+    public static bool operator ==(Quaternion a, Quaternion b) => Math.Abs(Dot(a, b)) > 1f - 1e-6f;
     public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
 
     public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
@@ -113,6 +113,4 @@ public struct Quaternion
         s = (float)Math.Sqrt(1f + m22 - m00 - m11) * 2f;
         return new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
     }
-
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 }
