@@ -58,7 +58,6 @@ public class Transform : Component
     {
         if (Dead(p)) p = null;
         if (ReferenceEquals(p, par)) return;
-        for (var a = p; a != null; a = a.par) if (ReferenceEquals(a, this)) { Debug.LogError("Can't parent a transform to its own child"); return; }
         bool was = go.activeInHierarchy;
         Vector3 wp = position, sc = lossyScale;
         Quaternion wr = rotation;
