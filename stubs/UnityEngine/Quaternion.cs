@@ -35,24 +35,6 @@ public struct Quaternion
         return n > 0f ? new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n) : q;
     }
 
-    // Spherical interpolation along the shorter arc; t is clamped to 0..1.
-    public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-    {
-        t = Math.Clamp(t, 0f, 1f);
-        float d = Dot(a, b);
-        if (d < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-        double wa = 1.0 - t, wb = t;
-        if (d < 0.9995f)
-        {
-            double th = Math.Acos(d), s = Math.Sin(th);
-            wa = Math.Sin((1.0 - t) * th) / s;
-            wb = Math.Sin(t * th) / s;
-        }
-        var q = new Quaternion((float)(wa * a.x + wb * b.x), (float)(wa * a.y + wb * b.y), (float)(wa * a.z + wb * b.z), (float)(wa * a.w + wb * b.w));
-        float n = (float)Math.Sqrt(Dot(q, q));
-        return n > 0f ? new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n) : identity;
-    }
-
     public static Quaternion AngleAxis(float angle, Vector3 axis)
     {
         axis = axis.normalized;
