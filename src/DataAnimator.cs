@@ -9,8 +9,6 @@ public abstract class DataAnimator
 {
 	protected Tweener.EaseType m_EaseType;
 	protected float m_Duration;
-	protected float m_Delay;
-	protected int m_TimesToLoop;
 	protected bool m_PingPong;
 	protected DataAnimatorCallback m_Callback;
 
@@ -29,8 +27,6 @@ public abstract class DataAnimator
 	{
 		m_EaseType = easeType;
 		m_Duration = duration;
-		m_Delay = delay;
-		m_TimesToLoop = timesToLoop;
 		m_PingPong = pingPong;
 		m_Callback = callback;
 

@@ -10,8 +10,6 @@ using UnityEngine;
 /// </summary>
 public class SaveManager : MonoBehaviour
 {
-	public static SaveManager m_This = null;
-
 	[Serializable]
 	public class FoundStory
 	{
@@ -61,14 +59,8 @@ public class SaveManager : MonoBehaviour
 		get { return Application.persistentDataPath + "/Save.xml"; }
 	}
 
-	void Awake()
-	{
-		m_This = this;
-	}
-
 	void OnDestroy()
 	{
-		m_This = null;
 		m_Profile = null;
 	}
 
