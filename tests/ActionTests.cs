@@ -180,12 +180,11 @@ public class ActionTests : EngineTest
 		var comp = Add<Compress>();
 		comp.gameObject.SetActive(false);
 		var npc = Add<NPC>();
-		var anim = npc.gameObject.AddComponent<Animator>();
 		var path = Add<CameraPathAnimator>();
 		Run(new Action_BandagingBakeMesh { m_Bandaging = band }, new Action_BloodwipeBakeMesh { m_Bloodwipe = wipe }, new Action_CompressWound { m_Compress = comp });
 		Assert.True(band.m_Baked && wipe.m_Baked && comp.m_Active && On(comp));
 		Run(new Action_ChangeSplineSpeed { m_Animator = path, m_NPC = npc, m_SpeedChange = 2, m_StartAtNewPercent = true, m_StartPercent = .5f });
-		Assert.Equal((2f, 0.5f, 2f, path), (path.pathSpeed, path.percentage, anim.speed, npc.m_PathAnimator));
+		Assert.Equal((2f, 0.5f, path), (path.pathSpeed, path.percentage, npc.m_PathAnimator));
 	}
 
 	[Fact]

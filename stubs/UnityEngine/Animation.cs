@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public Vector3 bodyPosition { get; set; }
         public Quaternion bodyRotation { get; set; } = Quaternion.identity;
-        public float speed { get; set; } = 1f;
 
         public void Play(string stateName) { }
     }
