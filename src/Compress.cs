@@ -10,6 +10,5 @@ public class Compress : MonoBehaviour
 	public void Activate()
 	{
 		m_Active = true;
-		gameObject.SetActive(true);
 	}
 }
