@@ -37,12 +37,6 @@ public class DialogChoiceZoom : MonoBehaviour
 	/// </summary>
 	public void EnterQuestionMode(string expression, float fov, CameraControlBase altCam)
 	{
-		// A zoom still on is undone first, so the fov kept is the one from before any zoom.
-		if (m_ZoomedCamera != null)
-		{
-			ExitQuestionMode();
-		}
-
 		m_ZoomedCamera = altCam != null ? altCam.m_Camera : PlayerCamera.m_This.m_Camera;
 		m_RestoreFieldOfView = m_ZoomedCamera.fieldOfView;
 		m_ZoomedCamera.fieldOfView = fov;
