@@ -51,7 +51,7 @@ public class PhotographyManager : MonoBehaviour
 	/// </summary>
 	public static void Snapshot()
 	{
-		if ( m_This == null || CameraManager.m_This == null || PlayerCamera.m_This == null )
+		if ( m_This == null )
 		{
 			return;
 		}
