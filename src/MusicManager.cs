@@ -24,7 +24,7 @@ public class MusicManager : MonoBehaviour
 	/// </summary>
 	public static void TransitionToSilence(float seconds)
 	{
-		if (m_This == null || m_This.m_Music == null)
+		if (m_This == null)
 			return;
 
 		m_This.StartCoroutine(AudioFadeOut.FadeOut(m_This.m_Music, seconds));
