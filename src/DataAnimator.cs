@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// Timing of a tween: delay, duration, loops and ping-pong. Subclasses keep the value and compute
@@ -100,7 +101,7 @@ public abstract class DataAnimator
 	/// </summary>
 	protected float GetLerp()
 	{
-		float t = m_Duration > 0f ? Math.Clamp(m_Time / m_Duration, 0f, 1f) : 1f;
+		float t = m_Duration > 0f ? Mathf.Clamp(m_Time / m_Duration, 0f, 1f) : 1f;
 		if (m_Reversed)
 		{
 			t = 1f - t;

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -48,6 +47,6 @@ public class ProgressBar : MonoBehaviour
 	/// </summary>
 	public static void IncrementProgress(float amount)
 	{
-		m_Progress = Math.Clamp(m_Progress + amount, 0f, 1f);
+		m_Progress = Mathf.Clamp(m_Progress + amount, 0f, 1f);
 	}
 }
