@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// Timing of a tween: delay, duration, loops and ping-pong. Subclasses keep the value and compute
@@ -9,8 +10,6 @@ public abstract class DataAnimator
 {
 	protected Tweener.EaseType m_EaseType;
 	protected float m_Duration;
-	protected float m_Delay;
-	protected int m_TimesToLoop;
 	protected bool m_PingPong;
 	protected DataAnimatorCallback m_Callback;
 
@@ -29,8 +28,6 @@ public abstract class DataAnimator
 	{
 		m_EaseType = easeType;
 		m_Duration = duration;
-		m_Delay = delay;
-		m_TimesToLoop = timesToLoop;
 		m_PingPong = pingPong;
 		m_Callback = callback;
 
@@ -104,7 +101,7 @@ public abstract class DataAnimator
 	/// </summary>
 	protected float GetLerp()
 	{
-		float t = m_Duration > 0f ? Math.Clamp(m_Time / m_Duration, 0f, 1f) : 1f;
+		float t = m_Duration > 0f ? Mathf.Clamp(m_Time / m_Duration, 0f, 1f) : 1f;
 		if (m_Reversed)
 		{
 			t = 1f - t;
