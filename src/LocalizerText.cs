@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows a localized text on a Text: its own m_Text, or the Text beside it when that is unset.
+/// Shows a localized text on its Text, m_Text.
 /// </summary>
 public class LocalizerText : MonoBehaviour
 {
@@ -13,11 +13,6 @@ public class LocalizerText : MonoBehaviour
 	/// </summary>
 	public void UpdateLanguageLocalization( string key )
 	{
-		if ( m_Text == null )
-		{
-			m_Text = GetComponent<Text>();
-		}
-
 		string text = LocalizationManager.LocalizeString( key );
 		m_Text.text = text != null ? text : key;
 	}

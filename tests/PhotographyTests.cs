@@ -54,7 +54,7 @@ public class PhotographyTests : EngineTest
 		var w = R("Results");
 		r = Add<PhotographyResultsOverlay>(p =>
 		{
-			p.m_AccuracyText = UI<Text>("Accuracy", w).gameObject.AddComponent<LocalizerText>(); p.m_PhotoResults = ui; p.m_StoriesButton = UI<Button>("Stories", w);
+			var acc = UI<Text>("Accuracy", w); p.m_AccuracyText = acc.gameObject.AddComponent<LocalizerText>(); p.m_AccuracyText.m_Text = acc; p.m_PhotoResults = ui; p.m_StoriesButton = UI<Button>("Stories", w);
 			p.m_BackButtonColor = Add<ButtonColorOnPressed>(b => b.m_Button = UI<Button>("Back", w));
 		}, w.gameObject);
 		Host.Frame();
