@@ -10,10 +10,7 @@ public static class ArrayUtil
 	/// </summary>
 	public static T[] AddItem<T>(T[] array, T item)
 	{
-		T[] result = new T[array.Length + 1];
-		Array.Copy(array, result, array.Length);
-		result[array.Length] = item;
-		return result;
+		return InsertItem(array, array.Length, item);
 	}
 
 	/// <summary>

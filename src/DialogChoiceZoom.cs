@@ -19,8 +19,6 @@ public class DialogChoiceZoom : MonoBehaviour
 
 	private Camera m_ZoomedCamera;
 	private float m_RestoreFieldOfView;
-	private float m_UpDownLook;
-	private float m_LeftRightLook;
 
 	void Awake()
 	{
@@ -65,11 +63,9 @@ public class DialogChoiceZoom : MonoBehaviour
 	/// </summary>
 	public void SetHeadOrientation(float upDown, float leftRight)
 	{
-		m_UpDownLook = upDown;
-		m_LeftRightLook = leftRight;
 		if (m_MocapRezaRootBone != null)
 		{
-			m_MocapRezaRootBone.localRotation = Quaternion.Euler(m_UpDownLook, m_LeftRightLook, 0f);
+			m_MocapRezaRootBone.localRotation = Quaternion.Euler(upDown, leftRight, 0f);
 		}
 	}
 }

@@ -6,7 +6,6 @@ using UnityEngine;
 public static class LoadingScreen
 {
 	private static string m_ImageOverride = null;
-	private static string m_ShownImage = null;
 	private static bool m_Shown = false;
 
 	public static void SetImageOverride(string name)
@@ -24,9 +23,8 @@ public static class LoadingScreen
 	/// </summary>
 	public static void StartSequence()
 	{
-		m_ShownImage = m_ImageOverride;
 		m_Shown = true;
-		Debug.Log("LoadingScreen: " + (OverrideSet() ? m_ShownImage : "default image"));
+		Debug.Log("LoadingScreen: " + (OverrideSet() ? m_ImageOverride : "default image"));
 	}
 
 	/// <summary>
@@ -43,7 +41,6 @@ public static class LoadingScreen
 	public static void EndSequence()
 	{
 		m_Shown = false;
-		m_ShownImage = null;
 		m_ImageOverride = null;
 	}
 }
