@@ -22,7 +22,6 @@ public static class Program
 				missions.m_MissionFile = Resources.Load("Mission") as TextAsset;
 				missions.m_MissionVersion = 1;
 				missions.m_MissionLink = Environment.GetEnvironmentVariable("GAME_MISSION_LINK") ?? string.Empty;
-				UnityEngine.Object.DontDestroyOnLoad(startup);
 				startup.SetActive(true);
 			}
 		};

@@ -70,6 +70,7 @@ public class GameManager : MonoBehaviour
 	void Awake() 
 	{
 		m_This = this;
+		DontDestroyOnLoad( gameObject );
 		
 		Cursor.lockState = CursorLockMode.None;
 	}

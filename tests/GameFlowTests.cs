@@ -46,7 +46,6 @@ public class GameFlowTests : EngineTest
 			go.AddComponent<GameManager>();
 			go.AddComponent<SaveManager>();
 			go.AddComponent<MissionManager>().m_MissionFile = Resources.Load("Mission") as TextAsset;
-			Object.DontDestroyOnLoad(go);
 			go.SetActive(true);
 		};
 		Entrance(true);

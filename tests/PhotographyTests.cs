@@ -253,9 +253,7 @@ public class PhotographyTests : EngineTest
 	[Fact]
 	public void StoryButtonFadesPausesShowsTheStoryAndCloseResumes()
 	{
-		var gm = new GameObject("GM");
-		Object.DontDestroyOnLoad(gm);
-		Add<GameManager>(null, gm);
+		Add<GameManager>();
 		GameManager.m_ForcedScene = "Photo";
 		GameManager.LoadForced();
 		Assert.True(Host.RunUntil(GameManager.InGame));

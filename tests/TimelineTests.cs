@@ -37,9 +37,7 @@ public class TimelineTests : EngineTest
 		Act[] acts = { new Act("A"), new Act("B") { m_RunWhilePaused = true }, new Act("A") };
 		foreach (Act act in acts)
 			act.AddActionSet(GravitySet(5f, 0f));
-		GameObject kept = new GameObject("GameManager");
-		UnityEngine.Object.DontDestroyOnLoad(kept);
-		Add<GameManager>(null, kept);
+		Add<GameManager>();
 		GameManager.m_ForcedScene = "Arena";
 		GameManager.LoadForced();
 		Assert.True(Host.RunUntil(GameManager.InGame));
