@@ -225,11 +225,14 @@ public class MissionManager : MonoBehaviour
             {
                 yield return episodeDL;
 
-                AssetBundle episodeBundle = episodeDL.assetBundle;
+                if (string.IsNullOrEmpty(episodeDL.error))
+                {
+                    AssetBundle episodeBundle = episodeDL.assetBundle;
 
-                episodeBundle.LoadAllAssets();
+                    episodeBundle.LoadAllAssets();
 
-                m_AssetBundles[episodeLink] = episodeBundle;
+                    m_AssetBundles[episodeLink] = episodeBundle;
+                }
             }
             using (WWW episodeDataDL = WWW.LoadFromCacheOrDownload(episodeDataLink, latestVersion))
             {

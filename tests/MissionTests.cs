@@ -167,6 +167,12 @@ public class MissionTests : EngineTest
 		Assert.Equal(new[] { "A", "C" }, MM.GetDevList());
 		Assert.Equal(new[] { true, false, true }, new[] { 0, 1, 2 }.Select(MM.HasEpisode));
 		Assert.Equal(new[] { "e", "e_data" }, s.Asked);
+		Host.Reset();
+		s.Asked.Clear();
+		s.Files.Remove("e");
+		Run(bundled, "");
+		Assert.True(Host.RunUntil(() => s.Asked.Count > 1, 1f / 30f, 5f));
+		Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
 	}
 
 	[Fact]
