@@ -37,10 +37,7 @@ public class StreamMovieAsset : MonoBehaviour
         else
             Handheld.PlayFullScreenMovie(fileName, Color.black, FullScreenMovieControlMode.Hidden, mode);
 
-        // OnMovieEnded is raised right after PlayFullScreenMovie returns, so listeners treat that
-        // return as the end of the movie.
-        if (OnMovieEnded != null)
-            OnMovieEnded();
+        StartCoroutine(WaitMovieEnded());
     }
 
     public void StopMovie()

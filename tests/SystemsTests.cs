@@ -138,7 +138,9 @@ public class SystemsTests : EngineTest
 		int ended = 0;
 		m.OnMovieEnded += () => ended++;
 		m.PlayMovie("end.mp4", true, true, null);
-		Assert.Equal(1, ended);
+		Assert.Equal(0, ended);
+		Host.Frames(2);
+		Assert.Equal(2, ended);
 		Assert.Equal(new[] { "Handheld.PlayFullScreenMovie: intro.mp4 Hidden Fill", "Handheld.PlayFullScreenMovie: end.mp4 CancelOnInput AspectFit" }, Host.Log.Where(l => l.StartsWith("Handheld")));
 	}
 
