@@ -5,6 +5,7 @@ public class CrashesReport : MonoBehaviour {
 
     string result;
     string path;
+    bool showLog;
 
     void Awake()
     {
@@ -19,10 +20,13 @@ public class CrashesReport : MonoBehaviour {
             var reports = CrashReport.reports;
             if (GUI.Button(new Rect(0, 0, 150, 70), "Crash Report"))
             {
+                showLog = !showLog;
+            }
+            if (showLog)
+            {
                 GUILayout.BeginHorizontal();
                 if (File.Exists(path))
                 {
-                    // The label is drawn only in the GUI pass where the button registers a click.
                     GUILayout.Label(File.ReadAllText(path));
                 }
                 GUILayout.EndHorizontal();
@@ -33,10 +37,10 @@ public class CrashesReport : MonoBehaviour {
                 AchievementManager.ResetAchievements();
             }
 
+            result = "";
             foreach (var r in reports)
             {
-                // Each pass overwrites result, so only the last report is kept and written.
-                result = r.time + " " + r.text + "\n";
+                result += r.time + " " + r.text + "\n";
             }
 
             if (!(result == null || result == ""))

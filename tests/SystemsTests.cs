@@ -155,10 +155,13 @@ public class SystemsTests : EngineTest
 		Host.Click(10, 10);
 		Host.Frame();
 		Assert.Contains("GUILayout.Label: old run", Host.Log);
+		CrashReport.Add("first");
 		CrashReport.Add("boom");
+		Host.Log.Clear();
 		Host.Click(170, 10);
 		Host.Frame();
-		Assert.EndsWith(" boom\n", File.ReadAllText(log));
+		Assert.Contains("GUILayout.Label: old run", Host.Log);
+		Assert.Matches(" first\n.* boom\n$", File.ReadAllText(log));
 		Assert.Contains("Reset;", Rec.Calls);
 		File.WriteAllText(Path.Combine(m_DataPath, "a.txt"), "");
 		Host.Click(320, 10);
