@@ -14,6 +14,10 @@ public class AttachmentJointOffset : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+        if (m_AttachmentJoint == null || m_Parent == null)
+        {
+            return;
+        }
         transform.position = m_Parent.transform.position + (m_Parent.transform.rotation * m_Offset);
         transform.rotation = m_AttachmentJoint.rotation;
     }
