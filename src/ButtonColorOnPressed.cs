@@ -18,7 +18,7 @@ public class ButtonColorOnPressed : MonoBehaviour {
     /// </summary>
     void Awake()
     {
-        m_Button.onClick.AddListener( new UnityEngine.Events.UnityAction(OnButtonPressed));
+        m_Button.onClick.AddListener(OnButtonPressed);
         if (m_Text != null)
         {
             m_Text.color = normalColor;
@@ -74,7 +74,7 @@ public class ButtonColorOnPressed : MonoBehaviour {
 
     void OnDestroy()
     {
-        m_Button.onClick.RemoveListener(new UnityEngine.Events.UnityAction(OnButtonPressed));
+        m_Button.onClick.RemoveListener(OnButtonPressed);
     }
 
 }

@@ -26,7 +26,7 @@ public class InkScrollMovement : MonoBehaviour {
     {
         // Scrolls from 0 to 1 over m_TimeSpeed. RestartScrolling is passed as the callback so each
         // finished pass starts a new one.
-        m_Scroll = m_ScrollAnimator.Set(Tweener.EaseType.Linear, m_TimeSpeed, 0, 0.0f, 1f, new DataAnimatorCallback(RestartScrolling));
+        m_Scroll = m_ScrollAnimator.Set(Tweener.EaseType.Linear, m_TimeSpeed, 0, 0.0f, 1f, RestartScrolling);
     }
 
     void SetScroll(float s)
