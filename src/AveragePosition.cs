@@ -32,7 +32,7 @@ public class AveragePosition : MonoBehaviour {
       total += t.position;
     }
 
-    total /= (float)m_Transforms.Length;
+    total /= m_Transforms.Length;
     transform.position = total + m_Offset;
   }
 }

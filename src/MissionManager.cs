@@ -162,7 +162,7 @@ public class MissionManager : MonoBehaviour
         if (File.Exists(path))
         {
             string xmlContent = File.ReadAllText(path);
-            using (StringReader sr = new StringReader((string)xmlContent))
+            using (StringReader sr = new StringReader(xmlContent))
             {
                 m_EpisodeCollection = episodeSerializer.Deserialize(sr) as EpisodeCollection;
                 // Check if loaded version is outdated based on resource version
@@ -182,7 +182,7 @@ public class MissionManager : MonoBehaviour
         {
             // On the first run, the bundled file is parsed and then written out, so later runs
             // read from persistentDataPath.
-            using (StringReader sr = new StringReader((string)m_MissionFile.text))
+            using (StringReader sr = new StringReader(m_MissionFile.text))
             {
                 m_EpisodeCollection = episodeSerializer.Deserialize(sr) as EpisodeCollection;
             }
@@ -196,7 +196,7 @@ public class MissionManager : MonoBehaviour
             if (string.IsNullOrEmpty(missionWWW.error))
             {
                 Debug.Log("Mission XML Loaded");
-                using (StringReader sr = new StringReader((string)missionWWW.text))
+                using (StringReader sr = new StringReader(missionWWW.text))
                 {
                     m_ServerEpisodeCollection = episodeSerializer.Deserialize(sr) as EpisodeCollection;
                 }
