@@ -130,9 +130,7 @@ public class AndroidAchievementIntegration : IAchievementIntegration
         if (m_LoggedIn)
         {
             string _achi = achievement + "_" + Social.localUser.id;
-            float progress = 0f;
-            progress = PreviewLabs.PlayerPrefs.SystemGetFloat(_achi);
-            return progress;
+            return PreviewLabs.PlayerPrefs.SystemGetFloat(_achi);
         }
         return 0f;
     }
