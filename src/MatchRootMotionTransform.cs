@@ -36,44 +36,43 @@ public class MatchRootMotionTransform : MonoBehaviour {
         }
     }
 	void Update () {
-        int c = (int)m_ComponentsToFollow;
         Vector3 pos = Vector3.zero;
         Vector3 rot = Vector3.zero;
 
         // Each flag is tested and applied on its own, re-reading transform.position so that axes
         // already written this frame are kept.
-        if ((c & (1 << 0)) == (1 << 0))
+        if ((m_ComponentsToFollow & FollowProperty.PositionX) == FollowProperty.PositionX)
         {
             pos = transform.position;
             pos.x = m_Animator.bodyPosition.x + m_InitialOffset.x;
             transform.position = pos;           
         }
-        if ((c & (1 << 1)) == (1 << 1))
+        if ((m_ComponentsToFollow & FollowProperty.PositionY) == FollowProperty.PositionY)
         {
             pos = transform.position;
             pos.y = m_Animator.bodyPosition.y + m_InitialOffset.y;
             transform.position = pos;            
         }
-        if ((c & (1 << 2)) == (1 << 2))
+        if ((m_ComponentsToFollow & FollowProperty.PositionZ) == FollowProperty.PositionZ)
         {
             pos = transform.position;
             pos.z = m_Animator.bodyPosition.z + m_InitialOffset.z;
             transform.position = pos;            
         }
-        if ((c & (1 << 3)) == (1 << 3))
+        if ((m_ComponentsToFollow & FollowProperty.RotationX) == FollowProperty.RotationX)
         {
             // Rotation axes are copied as Euler angles.
             rot = transform.eulerAngles;
             rot.x = m_Animator.bodyRotation.eulerAngles.x;
             transform.eulerAngles = rot;            
         }
-        if ((c & (1 << 4)) == (1 << 4))
+        if ((m_ComponentsToFollow & FollowProperty.RotationY) == FollowProperty.RotationY)
         {
             rot = transform.eulerAngles;
             rot.y = m_Animator.bodyRotation.eulerAngles.y;
             transform.eulerAngles = rot;           
         }
-        if ((c & (1 << 5)) == (1 << 5))
+        if ((m_ComponentsToFollow & FollowProperty.RotationZ) == FollowProperty.RotationZ)
         {
             rot = transform.eulerAngles;
             rot.z = m_Animator.bodyRotation.eulerAngles.z;
