@@ -26,55 +26,55 @@ public class DockUIElement : MonoBehaviour {
     
     private void CalcCamRelativePosition()
     {
-        // y and z hold screen x and y in pixels, and each case scales them by 0, 0.5 or 1. On a
-        // 1920x1080 screen TopMiddle gives (960, 1080).
-        float y = Screen.width;
-        float z = Screen.height;
+        // x and y are screen pixels, and each case scales them by 0, 0.5 or 1. On a 1920x1080
+        // screen TopMiddle gives (960, 1080).
+        float x = Screen.width;
+        float y = Screen.height;
         switch (m_DockLocation)
         {
             case DockLocation.TopLeft:
-                y *= 0f;
-                z *= 1f;
+                x *= 0f;
+                y *= 1f;
                 break;
             case DockLocation.TopMiddle:
-                y *= 0.5f;
-                z *= 1f;
+                x *= 0.5f;
+                y *= 1f;
                 break;
             case DockLocation.TopRight:
+                x *= 1f;
                 y *= 1f;
-                z *= 1f;
                 break;
             case DockLocation.MiddleLeft:
-                y *= 0f;
-                z *= 0.5f;
+                x *= 0f;
+                y *= 0.5f;
                 
                 break;
             case DockLocation.ScreenCenter:
+                x *= 0.5f;
                 y *= 0.5f;
-                z *= 0.5f;
                 break;
             case DockLocation.MiddleRight:
-                y *= 1f;
-                z *= 0.5f;
+                x *= 1f;
+                y *= 0.5f;
             
                 break;
             case DockLocation.BottomLeft:
+                x *= 0f;
                 y *= 0f;
-                z *= 0f;
                 break;
             case DockLocation.BottomMiddle:
-                y *= 0.5f;
-                z *= 0f;              
+                x *= 0.5f;
+                y *= 0f;              
                 break;
             case DockLocation.BottomRight:
-                y *= 1f;
-                z *= 0f;                
+                x *= 1f;
+                y *= 0f;                
                 break;
         }
 
         // The offset is in pixels. A z of 0.5 places the element half a world unit in front of
         // m_RenderCamera.
-        Vector3 finalPos = new Vector3(y + m_DockLocationOffset.x, z + m_DockLocationOffset.y, 0.5f);
+        Vector3 finalPos = new Vector3(x + m_DockLocationOffset.x, y + m_DockLocationOffset.y, 0.5f);
         finalPos = m_RenderCamera.ScreenToWorldPoint(finalPos);        
         transform.position = finalPos;       
     }
