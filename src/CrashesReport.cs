@@ -9,7 +9,7 @@ public class CrashesReport : MonoBehaviour {
 
     void Awake()
     {
-        path = Path.Combine(@Application.persistentDataPath, @"CrashLog.txt");
+        path = Path.Combine(Application.persistentDataPath, @"CrashLog.txt");
     }
 
     void OnGUI()
@@ -52,7 +52,7 @@ public class CrashesReport : MonoBehaviour {
 
             if (GUI.Button(new Rect(310, 0, 150, 70), "Delete Local Files"))
             {
-                string dir = @Application.persistentDataPath;
+                string dir = Application.persistentDataPath;
                 if (Directory.Exists(dir))
                 {
                     string[] files = Directory.GetFiles(dir);
